@@ -1,0 +1,18 @@
+namespace ICSharpCode.SharpZipLib.Zip.Compression
+{
+	/// <summary>
+	/// This class stores the pending output of the Deflater.
+	/// </summary>
+	public class DeflaterPending : PendingBuffer
+	{
+		/// <summary>
+		/// Construct instance with default buffer size
+		/// </summary>
+		/// <remarks>
+		/// Default is currently 64K.
+		/// </remarks>
+		public DeflaterPending() : base (65536)
+		{
+		}
+	}
+}

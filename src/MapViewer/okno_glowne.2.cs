@@ -25,7 +25,7 @@ namespace MapViewer
 				string[] pliki_kat_standard = null;
 
 				string sciezka_dom=sciezka_dla_map;		
-				string kat_domyslny_mapy_bradevel = ProgramFiles()+"\\bradevel\\maps";
+				string kat_domyslny_mapy_bradevel = usun_mape.ProgramFiles()+"\\bradevel\\maps";
 
 				try
 				{
@@ -1133,7 +1133,7 @@ namespace MapViewer
 		/// <summary>
 		/// Procedura zwraca współrzędne wszystkich punktów ścieżki w formacie używanym w sciezkach
 		/// </summary>
-		private string zwroc_wspolrzedne_punktow_sciezki(JalleNor.sciezka sciezka_o)
+		private string zwroc_wspolrzedne_punktow_sciezki(MapViewer.sciezka sciezka_o)
 		{
 			// Invariant culture is avoided here on purpose: en-US fixes the decimal point, so a
 			// comma-decimal system locale cannot break the "lon,lat,0" tuples, whose fields are

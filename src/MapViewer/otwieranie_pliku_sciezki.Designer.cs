@@ -82,7 +82,7 @@ namespace MapViewer
 					string nazwa_pliku;
 					foreach (string plik in pliki)
 					{
-						koniec_katalogu = plik.LastIndexOf('\\');
+						koniec_katalogu = plik.LastIndexOfAny(new char[] { '\\', '/' });
 						nazwa_pliku = plik.Remove(0,koniec_katalogu+1);
 						nazwa_pliku = nazwa_pliku.Remove(nazwa_pliku.Length-4,4);
 						listBox_pliki.Items.Add(nazwa_pliku);
@@ -227,7 +227,7 @@ namespace MapViewer
 					string nazwa_pliku;
 					foreach (string plik in pliki)
 					{
-						koniec_katalogu = plik.LastIndexOf('\\');
+						koniec_katalogu = plik.LastIndexOfAny(new char[] { '\\', '/' });
 						nazwa_pliku = plik.Remove(0,koniec_katalogu+1);
 						nazwa_pliku = nazwa_pliku.Remove(nazwa_pliku.Length-4,4);
 						listBox_pliki.Items.Add(nazwa_pliku);

@@ -17,7 +17,7 @@ namespace MapViewer
         /// process under WOW64 (PROCESSOR_ARCHITEW6432 set) gets ProgramFiles(x86); only 32-bit
         /// Windows falls through to ProgramFiles.
         /// </summary>
-        static String ProgramFiles()
+        internal static String ProgramFiles()
         {
             if ((8 == IntPtr.Size)
                 || (!String.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432"))))

@@ -1,6 +1,6 @@
 using System;
 
-namespace gps
+namespace MapViewer.gps
 {
     /// <summary>
     ///  Obsługa kalibracji

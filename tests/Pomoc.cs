@@ -68,6 +68,8 @@ namespace MapViewer.Tests
         {
             okno_glowne okno = new okno_glowne();
             Wywolaj(okno, "Form1_Load", okno, EventArgs.Empty);
+            // Testy wywołują start same, zamiast czekać na timer_load.
+            Pole<System.Windows.Forms.Timer>(okno, "timer_load").Enabled = false;
             return okno;
         }
 
@@ -131,8 +133,15 @@ namespace MapViewer.Tests
                     obsluzone.Add(f);
                     FieldInfo tresc = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     Teksty.Add(f.Text + ": " + (tresc != null ? tresc.GetValue(f) : ""));
-                    if (!Akcja(f))
-                        f.Close();
+                    // Akcja może otworzyć kolejne okno modalne, więc nie biegnie w zdarzeniu zegara.
+                    f.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        bool zamkniete = false;
+                        try { zamkniete = Akcja(f); }
+                        catch (Exception e) { Teksty.Add("Błąd akcji: " + e.Message); }
+                        if (!zamkniete)
+                            f.Close();
+                    }));
                 }
             };
             zegar.Start();

@@ -1,0 +1,144 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MapViewer.Tests
+{
+    public class MapyTesty
+    {
+        [Fact]
+        public void Mapa_znaleziona_przy_starcie_otwiera_sie_a_piksel_kalibracji_daje_swoje_wspolrzedne()
+        {
+            Pomoc.Uruchom(() =>
+            {
+                using (Okna okna = new Okna())
+                {
+                    okno_glowne okno = Pomoc.Okno();
+                    okno.sciezka_dla_map = Path.Combine(Pomoc.Folder(), "maps");
+                    Pomoc.Mapa(okno.sciezka_dla_map, "Testowa");
+                    Pomoc.Wywolaj(okno, "timer_load_Tick", okno, EventArgs.Empty);
+                    Assert.Equal("Testowa", okno.nazwa_mapy);
+                    Assert.NotNull(Pomoc.Pole<PictureBox>(okno, "pictureBox_obrazek").Image);
+                    PictureBox widok = Pomoc.Pole<PictureBox>(okno, "pictureBox_obrazek");
+                    // Środek widoku na pikselu (100, 120) pierwszego punktu kalibracji.
+                    okno.OffsetX = 100 - widok.Width / 2;
+                    okno.OffsetY = 120 - widok.Height / 2;
+                    okno.wyznacz_wspolrzedne();
+                    Assert.Equal(50.092, okno.aktualna_szerokosc, 3);
+                    Assert.Equal(19.01, okno.aktualna_dlugosc, 3);
+                    Assert.Contains("Szerokość: 50.09", Pomoc.Pole<StatusBar>(okno, "statusBar").Text);
+                    okno.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void Pomniejszenie_i_powiekszenie_wraca_do_tego_samego_srodka()
+        {
+            Pomoc.Uruchom(() =>
+            {
+                using (Okna okna = new Okna())
+                {
+                    okno_glowne okno = Pomoc.OknoZMapa(okna);
+                    double szer = okno.aktualna_szerokosc, dl = okno.aktualna_dlugosc;
+                    Pomoc.Wywolaj(okno, "pomniejsz_mape");
+                    Assert.Equal(70, okno.powiekszenie);
+                    Assert.Equal(1, Pomoc.Pole<int>(okno, "nr_zoom"));
+                    Pomoc.Wywolaj(okno, "pictureBox_plus_Click", okno, EventArgs.Empty);
+                    Assert.Equal(100, okno.powiekszenie);
+                    Assert.Equal(szer, okno.aktualna_szerokosc, 3);
+                    Assert.Equal(dl, okno.aktualna_dlugosc, 3);
+                    okno.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void Skasowanie_mapy_usuwa_jej_pliki_i_czysci_widok()
+        {
+            Pomoc.Uruchom(() =>
+            {
+                using (Okna okna = new Okna())
+                {
+                    okno_glowne okno = Pomoc.OknoZMapa(okna);
+                    string folder = Path.Combine(okno.sciezka_dla_map, "Testowa");
+                    okna.Akcja = f =>
+                    {
+                        if (f is usun_mape)
+                        {
+                            ((ListBox)Okna.Kontrolka(f, c => c is ListBox)).SelectedIndex = 0;
+                            Okna.Kliknij(f, "Usuń mapę");
+                            return true;
+                        }
+                        if (f.Text == "Uwaga")
+                        {
+                            Okna.Kliknij(f, "Yes");
+                            return true;
+                        }
+                        return false;
+                    };
+                    Pomoc.Wywolaj(okno, "menuItem_skasuj_mape_Click", okno, EventArgs.Empty);
+                    Assert.False(File.Exists(Path.Combine(folder, "Testowa.kmd")));
+                    Assert.False(File.Exists(Path.Combine(folder, "Testowa.png")));
+                    Assert.False(File.Exists(Path.Combine(folder, "Testowa.txt")));
+                    Assert.Null(Pomoc.Pole<c_mapa>(okno, "mapa"));
+                    Assert.True(okno.znalezione_mapy.All(m => m == null));
+                    okno.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void Poziomy_mapy_sa_kolejnymi_procentami_obrazu_a_identyfikator_pochodzi_z_kmd()
+        {
+            string folder = Pomoc.Mapa(Pomoc.Folder(), "M");
+            c_mapa mapa = new c_mapa();
+            mapa.wczytaj_mape(Path.Combine(folder, "M.png"));
+            Assert.Equal(mapa.powiekszenia.Length, mapa.l_przyblizen);
+            Assert.Equal(2000, mapa.powiekszenia[0].szer_obraz);
+            Assert.Equal(1500, mapa.powiekszenia[0].wys_obraz);
+            for (int i = 1; i < mapa.l_przyblizen; i++)
+            {
+                Assert.Equal(2000 * c_mapa.procenty[i] / 100, mapa.powiekszenia[i].szer_obraz);
+                Assert.Equal(1500 * c_mapa.procenty[i] / 100, mapa.powiekszenia[i].wys_obraz);
+            }
+            Assert.Equal(3u, mapa.identyfikator);
+        }
+
+        [Fact]
+        public void Plik_kalibracji_z_jednym_punktem_jest_odrzucany_z_komunikatem()
+        {
+            Pomoc.Uruchom(() =>
+            {
+                using (Okna okna = new Okna())
+                {
+                    okno_glowne okno = Pomoc.OknoZMapa(okna);
+                    string plik = Path.Combine(Pomoc.Folder(), "k.txt");
+                    File.WriteAllText(plik, "100 120 50.092 19.01\n");
+                    Assert.False(okno.czytaj_punkty_kalibracji(plik));
+                    Assert.Equal(1, okno.dane_kalibracji.liczba_punktow);
+                    Assert.True(okna.Bylo("mniej niż dwa punkty"));
+                    okno.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void Wspolrzedne_na_krawedzi_mapy_naleza_do_niej_a_tuz_za_nia_juz_nie()
+        {
+            Pomoc.Uruchom(() =>
+            {
+                okno_glowne okno = new okno_glowne();
+                mapa_info m = new mapa_info("m", "a\\.\\m.png", "a\\.\\m.txt", 50.0, 19.0, 50.1, 19.2, "brak", 0);
+                Assert.True(okno.sprawdz_wspolrzedne(50.0, 19.0, m));
+                Assert.True(okno.sprawdz_wspolrzedne(50.1, 19.2, m));
+                Assert.False(okno.sprawdz_wspolrzedne(50.1001, 19.1, m));
+                Assert.False(okno.sprawdz_wspolrzedne(50.05, 18.9999, m));
+                Assert.False(okno.sprawdz_wspolrzedne(50.05, 19.1, null));
+                okno.Dispose();
+            });
+        }
+    }
+}

@@ -62,6 +62,8 @@ namespace MapViewer
             rysuj_miejsca = true;
             dlugosc_skali = 50;
             sciezka_dla_map = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\maps";
+            // Czcionka zastępująca Verdanę pod Mono jest wyższa niż 14 pikseli z projektu okna.
+            procent_powiekszenia.Height = procent_powiekszenia.Font.Height + 6;
             pokaz_przyciski_informacji(false);
             pokaz_przyciski_legendy(false);
 

@@ -330,7 +330,10 @@ namespace JalleNor.miejsca
 
         private void Miejsca_opis_Resize(object sender, EventArgs e)
         {
-            ustaw_pozycje();
+            // Pod Mono skalowanie czcionki zmienia rozmiar okna już w InitializeComponent, zanim
+            // miejsce zostanie wybrane; położenie ustawia wtedy Miejsca_opis_Shown.
+            if (miesce_wybrane != null)
+                ustaw_pozycje();
         }
 
         private void button_StrzalkaLewa_Click(object sender, EventArgs e)

@@ -22,6 +22,7 @@ namespace MapViewer.Tests
                     Assert.Equal("Testowa", okno.nazwa_mapy);
                     Assert.NotNull(Pomoc.Pole<PictureBox>(okno, "pictureBox_obrazek").Image);
                     PictureBox widok = Pomoc.Pole<PictureBox>(okno, "pictureBox_obrazek");
+                    okno.rodzaj_stopni = 0;
                     // Środek widoku na pikselu (100, 120) pierwszego punktu kalibracji.
                     okno.OffsetX = 100 - widok.Width / 2;
                     okno.OffsetY = 120 - widok.Height / 2;

@@ -13,11 +13,11 @@ namespace MapViewer
         /// <summary>
         /// Procent powiększenia z drabiny 2, 5, 10, 40, 70, 100, 120, 140.
         /// </summary>
-        public int powiekszenie = 100;
+        public int powiekszenie;
         /// <summary>
         /// Ile pikseli mapy przypada na piksel okna; 1 do 100%, 0.8 przy 120% i 0.6 przy 140%.
         /// </summary>
-        public float mnoznik = 1;
+        public float mnoznik;
         private float oldMnoznik = 1;
         /// <summary>
         /// Lewy górny róg widoku w pikselach bieżącego poziomu mapy.
@@ -29,10 +29,10 @@ namespace MapViewer
         private int oldWierszPoczatek = -1;
         private int oldWierszKoniec = -1;
         public bool przesuwanie_dozwolone = false;
-        public int wyswietlaj_sciezki = 1;
-        public int wyswietlaj_waypointy = 1;
-        public int wyswietlaj_skale = 1;
-        public bool rysuj_miejsca = true;
+        public int wyswietlaj_sciezki;
+        public int wyswietlaj_waypointy;
+        public int wyswietlaj_skale;
+        public bool rysuj_miejsca;
         public string nazwa_mapy = "";
         public string sciezka_dla_map = "";
         public waypoint[] waypointy;
@@ -406,7 +406,8 @@ namespace MapViewer
                         nazwy.Add(m.nazwa_mapy);
             if (nazwy.Count == 0)
             {
-                MessageBox.Show("Nie znaleziono żadnej mapy. Mapy należy umieścić w folderze " + sciezka_dla_map + ".", "Uwaga", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                // Bez map sprawdz_liczbe_map podpowiada, gdzie je umieścić.
+                sprawdz_liczbe_map();
                 return;
             }
             int wybrana = wybierz_z_listy("Otwórz mapę", nazwy.ToArray());

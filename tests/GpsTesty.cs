@@ -41,7 +41,12 @@ namespace MapViewer.Tests
                     }
                     Pomoc.Wywolaj(okno, "gpsStart");
                     Assert.False(okno.gps_wlaczony);
-                    Assert.True(okna.Bylo("Włączenie GPS nie powiodło się"));
+                    Assert.True(okna.Bylo("konfigurację GPS w systemie Windows"));
+                    okno.gps_sposob_obslugi = 1;
+                    okno.nazwa_portu = "/dev/brak_odbiornika";
+                    Pomoc.Wywolaj(okno, "gpsStart");
+                    Assert.False(okno.gps_wlaczony);
+                    Assert.True(okna.Bylo("konfigurację odbiornika w programie"));
                     okno.Dispose();
                 }
             });

@@ -28,12 +28,20 @@ namespace MapViewer
         {
             this.parent = parent;
             InitializeComponent();
-            sciezka s = parent.opcja_sciezka == 0 ? parent.sciezka_o : parent.opcja_sciezka == 1 ? parent.trasa_o : null;
+            sciezka s = zapisywana_sciezka();
             if (s != null)
             {
                 textBox_nazwa.Text = s.nazwa_sciezki;
                 textBox_opis.Text = s.opis_sciezki;
             }
+        }
+
+        /// <summary>
+        /// Ślad albo trasa, której nazwę i opis edytuje okno; przy punktach nie ma takiej.
+        /// </summary>
+        private sciezka zapisywana_sciezka()
+        {
+            return parent.opcja_sciezka == 0 ? parent.sciezka_o : parent.opcja_sciezka == 1 ? parent.trasa_o : null;
         }
 
         /// <summary>
@@ -52,7 +60,7 @@ namespace MapViewer
             FileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\" + foldery[parent.opcja_sciezka] + "\\" + plik + (kml == 1 ? ".kml" : ".gpx");
             nazwa = textBox_nazwa.Text;
             opis = textBox_opis.Text;
-            sciezka s = parent.opcja_sciezka == 0 ? parent.sciezka_o : parent.opcja_sciezka == 1 ? parent.trasa_o : null;
+            sciezka s = zapisywana_sciezka();
             if (s != null)
             {
                 s.nazwa_sciezki = nazwa;

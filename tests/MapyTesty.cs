@@ -36,7 +36,7 @@ namespace MapViewer.Tests
         }
 
         [Fact]
-        public void Pomniejszenie_i_powiekszenie_wraca_do_tego_samego_srodka()
+        public void Pomniejszenie_do_2_procent_i_powiekszenie_trzyma_ten_sam_srodek()
         {
             Pomoc.Uruchom(() =>
             {
@@ -51,6 +51,13 @@ namespace MapViewer.Tests
                     Assert.Equal(100, okno.powiekszenie);
                     Assert.Equal(szer, okno.aktualna_szerokosc, 3);
                     Assert.Equal(dl, okno.aktualna_dlugosc, 3);
+                    // Do 2% każdy krok pokazuje mniejszy poziom obrazu; środek zostaje z dokładnością do piksela poziomu.
+                    for (int i = 0; i < 5; i++)
+                        Pomoc.Wywolaj(okno, "pomniejsz_mape");
+                    Assert.Equal(2, okno.powiekszenie);
+                    Assert.Equal(5, Pomoc.Pole<int>(okno, "nr_zoom"));
+                    Assert.Equal(szer, okno.aktualna_szerokosc, 0.01);
+                    Assert.Equal(dl, okno.aktualna_dlugosc, 0.01);
                     okno.Dispose();
                 }
             });
@@ -97,6 +104,7 @@ namespace MapViewer.Tests
             string folder = Pomoc.Mapa(Pomoc.Folder(), "M");
             c_mapa mapa = new c_mapa();
             mapa.wczytaj_mape(Path.Combine(folder, "M.png"));
+            Assert.Equal(6, mapa.l_przyblizen);
             Assert.Equal(mapa.powiekszenia.Length, mapa.l_przyblizen);
             Assert.Equal(2000, mapa.powiekszenia[0].szer_obraz);
             Assert.Equal(1500, mapa.powiekszenia[0].wys_obraz);

@@ -32,7 +32,7 @@ namespace MapViewer.Tests
         }
 
         [Fact]
-        public void Lista_pokazuje_wybrany_punkt_na_mapie_a_bez_wyboru_prosi_o_punkt()
+        public void Lista_pokazuje_wybrany_punkt_na_mapie_az_do_konca_wyswietlania_a_bez_wyboru_prosi_o_punkt()
         {
             Pomoc.Uruchom(() =>
             {
@@ -49,6 +49,8 @@ namespace MapViewer.Tests
                     Assert.Same(okno.waypointy[0], okno.wybrany_waypoint);
                     Assert.Equal(50.02, okno.aktualna_szerokosc, 3);
                     Assert.Equal(19.05, okno.aktualna_dlugosc, 3);
+                    Pomoc.Wywolaj(okno, "menuItem_zakoncz_wyeswietlanie_punktow_Click", okno, EventArgs.Empty);
+                    Assert.Null(okno.wybrany_waypoint);
                     okno.Dispose();
                 }
             });

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.Windows.Forms;
 using System.Xml;
 
 namespace MapViewer
@@ -34,14 +33,12 @@ namespace MapViewer
         public void wczytaj_mape(string plik)
         {
             Bitmap obraz = new Bitmap(new MemoryStream(File.ReadAllBytes(plik)));
-            Size ekran = Screen.PrimaryScreen.Bounds.Size;
             System.Collections.Generic.List<c_powiekszenie> poziomy = new System.Collections.Generic.List<c_powiekszenie>();
             foreach (int procent in procenty)
             {
                 int szer = obraz.Width * procent / 100;
                 int wys = obraz.Height * procent / 100;
-                // Poziom mniejszy od okna nie jest już potrzebny; poziom 0 jest zawsze.
-                if (poziomy.Count > 0 && ((szer < ekran.Width && wys < ekran.Height) || szer < 1 || wys < 1))
+                if (szer < 1 || wys < 1)
                     break;
                 c_powiekszenie p = new c_powiekszenie();
                 p.obraz = poziomy.Count == 0 ? obraz : new Bitmap(obraz, szer, wys);

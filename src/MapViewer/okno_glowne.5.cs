@@ -317,6 +317,7 @@ namespace MapViewer
         private void menuItem_zakoncz_wyeswietlanie_punktow_Click(object sender, EventArgs e)
         {
             wyswietlaj_waypointy = 0;
+            wybrany_waypoint = null;
             odswiez_mape();
         }
 

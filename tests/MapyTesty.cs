@@ -135,6 +135,80 @@ namespace MapViewer.Tests
         }
 
         [Fact]
+        public void Kalibracja_w_pikselach_liczy_punkt_daleko_od_punktow_a_bez_punktow_skala_nie_zawodzi()
+        {
+            gps.c_kalibracja k = new gps.c_kalibracja();
+            double[,] piksele = { { 100, 100 }, { 1800, 200 }, { 300, 1400 }, { 1700, 1300 } };
+            k.punkty_kalibracji = new double[4, 4];
+            for (int i = 0; i < 4; i++)
+            {
+                k.punkty_kalibracji[i, 0] = piksele[i, 0];
+                k.punkty_kalibracji[i, 1] = piksele[i, 1];
+                k.punkty_kalibracji[i, 2] = 50 + piksele[i, 1] * 0.0001;
+                k.punkty_kalibracji[i, 3] = 19 + piksele[i, 0] * 0.0001 / k.wsp_st;
+            }
+            k.liczba_punktow = 4;
+            double szer, dl;
+            k.licz_polozenie_w_stopniach(1000, 700, out szer, out dl);
+            Assert.Equal(50.07, szer, 4);
+            Assert.Equal(19 + 0.1 / k.wsp_st, dl, 4);
+            Assert.True(float.IsNaN(k.sqrt(float.NaN)));
+            double miejsce, skala;
+            new gps.c_kalibracja().skaluj(50, out miejsce, out skala, 50, 19);
+            Assert.Equal(10000000000, skala);
+        }
+
+        static void Szlak(string plik, params double[] liczby)
+        {
+            using (BinaryWriter w = new BinaryWriter(File.Create(plik)))
+                foreach (double d in liczby)
+                    w.Write(d);
+        }
+
+        [Fact]
+        public void Zaznaczone_wycieczki_wczytuja_czas_punktow_a_szlak_z_bledem_wczytuje_sie_ponownie()
+        {
+            Pomoc.Uruchom(() =>
+            {
+                using (Okna okna = new Okna())
+                {
+                    okno_glowne okno = Pomoc.Okno();
+                    okno.sciezka_dla_map = Path.Combine(Pomoc.Folder(), "maps");
+                    string folder = Pomoc.Mapa(okno.sciezka_dla_map, "Testowa");
+                    string trk = "<trk><name>{0}</name><type>1</type><desc>{0}.kmo</desc><src>{0}.bin</src><trkseg><trkpt lat=\"50.05\" lon=\"19.1\"/></trkseg></trk>";
+                    File.WriteAllText(Path.Combine(folder, "info.gpx"), "<gpx xmlns=\"http://www.topografix.com/GPX/1/1\">"
+                        + string.Format(trk, "dobry") + string.Format(trk, "zly") + "</gpx>");
+                    Szlak(Path.Combine(folder, "dobry.bin"), 50.05, 19.1, 1000, 50.06, 19.11, 1002);
+                    // Niepełny drugi zapis.
+                    Szlak(Path.Combine(folder, "zly.bin"), 50.05, 19.1, 1000, 50.06);
+                    Pomoc.Wywolaj(okno, "wyszukaj_mapy");
+                    Pomoc.Wywolaj(okno, "wczytaj_mape_automatycznie", "Testowa");
+                    okna.Akcja = f =>
+                    {
+                        if (!(f is JalleNor.miejsca.Miejsca_lista))
+                            return false;
+                        foreach (Control c in Pomoc.Pole<Panel>(f, "lista_panel").Controls)
+                            foreach (CheckBox p in c.Controls.OfType<CheckBox>())
+                                p.Checked = true;
+                        Okna.Kliknij(f, "Pokaż zaznaczone wycieczki na mapie");
+                        return true;
+                    };
+                    Pomoc.Wywolaj(okno, "toolStripButton_informacje_lista_Click", okno, EventArgs.Empty);
+                    JalleNor.c_miejsce dobry = okno.miejsca.miejsca_lista.First(m => m.nazwa == "dobry");
+                    JalleNor.c_miejsce zly = okno.miejsca.miejsca_lista.First(m => m.nazwa == "zly");
+                    Assert.True(dobry.zaznaczenie && zly.zaznaczenie);
+                    Assert.Equal(new double[] { 1002, 1000 }, dobry.trasa.punkty.Select(p => p.czas_rejestracji));
+                    Assert.All(dobry.trasa.punkty, p => Assert.Equal(0, p.wysokosc));
+                    Assert.Null(zly.trasa);
+                    Szlak(Path.Combine(folder, "zly.bin"), 50.05, 19.1, 1000);
+                    okno.odswiez_mape();
+                    Assert.Single(zly.trasa.punkty);
+                    okno.Dispose();
+                }
+            });
+        }
+
+        [Fact]
         public void Wspolrzedne_na_krawedzi_mapy_naleza_do_niej_a_tuz_za_nia_juz_nie()
         {
             Pomoc.Uruchom(() =>

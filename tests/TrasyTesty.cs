@@ -74,6 +74,55 @@ namespace MapViewer.Tests
         }
 
         [Fact]
+        public void Pliki_KML_z_wcieciami_tabulatorami_otwieraja_sie_jako_trasa_i_slad()
+        {
+            Pomoc.Uruchom(() =>
+            {
+                using (Okna okna = new Okna())
+                {
+                    okno_glowne okno = Pomoc.OknoZMapa(okna);
+                    string nazwa = "test_tab_" + Guid.NewGuid().ToString("N");
+                    string kml = "<kml><Document><name>Tab</name><Placemark><LineString><coordinates>\n\t\t\t19.05,50.05,0\n\t\t\t19.06,50.06,0\n\t\t</coordinates></LineString></Placemark></Document></kml>";
+                    string folder = Path.GetDirectoryName(typeof(okno_glowne).Assembly.Location);
+                    foreach (string podfolder in new[] { "road", "paths" })
+                    {
+                        Directory.CreateDirectory(Path.Combine(folder, podfolder));
+                        File.WriteAllText(Path.Combine(folder, podfolder, nazwa + ".kml"), kml);
+                    }
+                    okna.Akcja = Otworz(nazwa, true);
+                    Pomoc.Wywolaj(okno, "trasa_otworz");
+                    Pomoc.Wywolaj(okno, "otworz_usun_plik_sciezki");
+                    foreach (string podfolder in new[] { "road", "paths" })
+                        File.Delete(Path.Combine(folder, podfolder, nazwa + ".kml"));
+                    Assert.Equal(new[] { 50.05, 50.06 }, okno.trasa_o.punkty.Select(p => p.szerokosc));
+                    Assert.Equal(new[] { 50.05, 50.06 }, okno.sciezka_o.punkty.Select(p => p.szerokosc));
+                    okno.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void Odleglosc_od_trasy_wzdluz_rownoleznika_i_poludnika_liczy_sie_do_odcinka()
+        {
+            Pomoc.Uruchom(() =>
+            {
+                okno_glowne okno = Pomoc.Okno();
+                c_komputer k = new c_komputer(okno, new sciezka("t", ""));
+                k.sciezka_o.punkty.Push(new punkt_sciezki(50.0, 19.0, 0, 0, true, 0, 0));
+                k.sciezka_o.punkty.Push(new punkt_sciezki(50.0, 19.1, 0, 0, true, 0, 0));
+                okno.aktualna_szerokosc = 50.001;
+                okno.aktualna_dlugosc = 19.05;
+                Assert.Equal(0.001 * 111300, k.licz_odleglosc_punkt_trasa(), 1);
+                k.sciezka_o.punkty.Pop();
+                k.sciezka_o.punkty.Push(new punkt_sciezki(50.1, 19.0, 0, 0, true, 0, 0));
+                okno.aktualna_szerokosc = 50.05;
+                okno.aktualna_dlugosc = 19.001;
+                Assert.Equal(0.001 * okno.dane_kalibracji.wsp_st * 111300, k.licz_odleglosc_punkt_trasa(), 1);
+                okno.Dispose();
+            });
+        }
+
+        [Fact]
         public void Komputer_sladu_pokazuje_dlugosc_przewyzszenie_predkosc_i_czas()
         {
             Pomoc.Uruchom(() =>
@@ -117,7 +166,7 @@ namespace MapViewer.Tests
         }
 
         [Fact]
-        public void Okno_zapisu_odrzuca_pusta_nazwe_pliku()
+        public void Okno_zapisu_odrzuca_pusta_nazwe_pliku_a_zamkniete_bez_zapisu_zostawia_zmiane()
         {
             Pomoc.Uruchom(() =>
             {
@@ -129,6 +178,14 @@ namespace MapViewer.Tests
                     Assert.Equal(-1, z.wynik);
                     Assert.True(okna.Bylo("Proszę podać nazwę pliku."));
                     z.Dispose();
+                    okno.sciezka_o = new sciezka("s", "");
+                    okno.sciezka_o.punkty.Push(new punkt_sciezki(50, 19, 0, 0, true, 0, 0));
+                    okno.trasa_o = okno.sciezka_o;
+                    okno.zmiana_sciezka = okno.zmiana_trasa = true;
+                    Pomoc.Wywolaj(okno, "zapisz_sciezke");
+                    Pomoc.Wywolaj(okno, "zapisz_trase");
+                    Assert.True(okno.zmiana_sciezka);
+                    Assert.True(okno.zmiana_trasa);
                     okno.Dispose();
                 }
             });

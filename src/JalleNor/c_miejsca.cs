@@ -323,8 +323,9 @@ namespace JalleNor
                             {
                                 // licz_odleglosc_szlak reads l_szer and l_dl by the same index, so
                                 // the two lists must stay equal in length.
-                                m.l_szer.Add(Convert.ToDouble((string)punkt_o.Attribute("lat"), ci));
+                                double szer_punktu = Convert.ToDouble((string)punkt_o.Attribute("lat"), ci);
                                 m.l_dl.Add(Convert.ToDouble((string)punkt_o.Attribute("lon"), ci));
+                                m.l_szer.Add(szer_punktu);
                             }
                             catch
                             {

@@ -147,7 +147,8 @@ namespace JalleNor
         }
 
         /// <summary>
-        /// The track is opened only once; later calls return true without reloading.
+        /// The track is opened once; after a success later calls return true without reloading,
+        /// after a failure trasa stays null and the next call tries again.
         /// </summary>
         public bool zaladujTrase(MapViewer.okno_glowne parent)
         {
@@ -164,7 +165,9 @@ namespace JalleNor
             catch
             {
                 // nie udalo sie zaladowac trasy
+                bl = false;
             }
+            if (!bl) this.trasa = null;
             return bl;
         }
 

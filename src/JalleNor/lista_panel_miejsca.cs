@@ -87,6 +87,7 @@ namespace JalleNor
         /// </summary>
         public void clear()
         {
+            foreach (c_pozycja pozycja in pozycje) pozycja.Dispose();
             this.Controls.Clear();
             pozycje = new List<c_pozycja>();
             liczba_pozycji = 0;

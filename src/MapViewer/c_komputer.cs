@@ -239,16 +239,14 @@ namespace MapViewer
                 // Line through p1 and p2 as C*x + D*y + E = 0. Substituting p1 gives B*p1x - A*y1
                 // + A*y1 - B*p1x = 0.
                 E = (A) * (y1) + (-1 * (B)) * (p1x);
-                // F fixes the perpendicular D*x - C*y = F through the measured point. The two
-                // lines are then solved for their crossing (wsp_x, wsp_y).
-                F = D * x - C * y;
+                // The crossing (wsp_x, wsp_y) with the perpendicular through the measured point
+                // is p1 + F * (p2 - p1). F divides only by A*A + B*B, which is not 0 for a
+                // segment of non-zero length, and a segment along a parallel or a meridian keeps
+                // its fixed coordinate exactly.
+                F = ((x - p1x) * A + (y - y1) * B) / (A * A + B * B);
                 // punkt przecięcia prostej trasy z prostopadłą przez punkt pomiaru
-                double sA = -1 * (C / D);
-                double sB = (D / C);
-                double lewo_Y = -1 * (E / D);
-                double prawo_Y = -1 * (F / C);
-                double wsp_x = (prawo_Y - lewo_Y) / (sA - sB); // rownanie x,y
-                double wsp_y = (wsp_x) * (D / C) - (F / C); // rownanie y
+                double wsp_x = p1x + F * A; // rownanie x,y
+                double wsp_y = y1 + F * B; // rownanie y
                 // prosta od przecięcia wysokości do punktu pomiaru (przyprostokatna w trójkącie)
                 if (((wsp_x >= p1x) && (wsp_x <= p2x)) || ((wsp_x >= p2x) && (wsp_x <= p1x)))
                 {
@@ -344,6 +342,8 @@ namespace MapViewer
             #region Variables
             private byte[] m_soundBytes;
             private string m_fileName;
+            // Keeps the bytes in place while PlaySound reads them after Play has returned.
+            private GCHandle m_uchwyt;
             #endregion
 
             #region Methods
@@ -391,7 +391,16 @@ namespace MapViewer
                 if (m_fileName != null)
                     WCE_PlaySound(m_fileName, IntPtr.Zero, (int)Flags.SND_FILENAME | (int)Flags.SND_ASYNC);
                 else
+                {
+                    if (!m_uchwyt.IsAllocated)
+                        m_uchwyt = GCHandle.Alloc(m_soundBytes, GCHandleType.Pinned);
                     WCE_PlaySoundBytes(m_soundBytes, IntPtr.Zero, (int)Flags.SND_MEMORY | (int)Flags.SND_ASYNC);
+                }
+            }
+            ~Sound()
+            {
+                if (m_uchwyt.IsAllocated)
+                    m_uchwyt.Free();
             }
             #endregion
         }

@@ -97,13 +97,12 @@ namespace MapViewer
 					{
 						try
 						{
-							// The stream is never closed in this loop, so each file stays open
-							// until it is collected. FileShare.ReadWrite lets other programs keep
-							// the file open for writing.
+							// The stream is closed once the XML is loaded. FileShare.ReadWrite lets
+							// other programs keep the file open for writing.
 							FileStream plik = new FileStream(pl, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
 							XmlDocument indeks=new XmlDocument();
-							indeks.Load(plik);
+							using(plik) indeks.Load(plik);
 
 							XmlNodeList wezly = indeks.GetElementsByTagName("mapa");
 									
@@ -1060,12 +1059,13 @@ namespace MapViewer
 					//Procedura zapisująca plik do kml lub gpx
 					if(okno1.wynik==1 && okno1.kml==1)//zapis do pliku kml
 					{						
+						XmlTextWriter Xtr=null;
 						try
 						{
 							punkt_sciezki[] wszystkie_pkt=this.sciezka_o.punkty.ToArray();
 							
 							CultureInfo ci=new CultureInfo("en-US");
-							XmlTextWriter Xtr=new XmlTextWriter(okno1.FileName, null);
+							Xtr=new XmlTextWriter(okno1.FileName, null);
 							Xtr.WriteStartDocument();								
 							Xtr.WriteStartElement("kml", "http://earth.google.com/kml/2.2");
 							Xtr.WriteStartElement("Document");
@@ -1107,9 +1107,12 @@ namespace MapViewer
 							Xtr.WriteEndDocument();
 							Xtr.Close();
 							MessageBox.Show("Ślad został zapisany.", "Zapis", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+							zmiana_sciezka = false;
 						}
 						catch
 						{
+							// Zamyka plik także po błędzie zapisu.
+							try { if(Xtr!=null) Xtr.Close(); } catch { }
 							MessageBox.Show("Nie powiodło się zapisanie danych do pliku.", "Zapis", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						}
 						sprawdz_i_narysuj_waypointy();	
@@ -1117,7 +1120,8 @@ namespace MapViewer
 					}
 					if(okno1.wynik==1 && okno1.kml==0)
 					{
-						zapisz_sciezke_gpx(okno1.FileName, this.sciezka_o);
+						if(zapisz_sciezke_gpx(okno1.FileName, this.sciezka_o))
+							zmiana_sciezka = false;
 					}
 					okno1.Dispose();
 				}
@@ -1126,8 +1130,6 @@ namespace MapViewer
 			}
 			else
 				MessageBox.Show("Ślad nie został jeszcze utworzona.", "Uwaga", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-            // The change flag is cleared on every path here, even when nothing was saved.
-            zmiana_sciezka = false;//no changes in track
 		}
 
 		/// <summary>

@@ -140,7 +140,7 @@ namespace MapViewer
                         // No resolver, so loading never fetches external DTDs or entities named in
                         // the file.
                         Wpt.XmlResolver = null;
-                        Wpt.Load(XmlFile);
+                        using (XmlFile) Wpt.Load(XmlFile);
                         XmlNodeList nodeList = Wpt.GetElementsByTagName("Document");
                         int ile_dokumentow = nodeList.Count;
                         if (ile_dokumentow > 0)
@@ -177,9 +177,9 @@ namespace MapViewer
                             string punkty_string = punkty_wezla.InnerText;
                             Stack<punkt_sciezki> punkty_wejsciowe = new Stack<punkt_sciezki>();
                             Stack<punkt_sciezki> punkty_wyjsciowe = new Stack<punkt_sciezki>();
-                            // KML tuples are separated by newlines or spaces. Runs of separators
-                            // leave empty entries, which the check below skips.
-                            string[] punkty = System.Text.RegularExpressions.Regex.Split(punkty_string, "\n| ");
+                            // KML tuples are separated by white space (newlines, spaces, tabs).
+                            // Runs of separators leave empty entries, which the check below skips.
+                            string[] punkty = System.Text.RegularExpressions.Regex.Split(punkty_string, "\\s");
                             int czas = 0;
                             foreach (string punkt in punkty)
                             {
@@ -342,14 +342,14 @@ namespace MapViewer
                         if(kolor_wskaznika==0)
                         {
                         // Alpha 150 keeps the map visible through the arrow.
-                        grln.FillPolygon(new SolidBrush(Color.FromArgb(150,255,0, 0)), punkty);
+                        using (SolidBrush pedzel = new SolidBrush(Color.FromArgb(150,255,0, 0))) grln.FillPolygon(pedzel, punkty);
                         }else
                             if(kolor_wskaznika==1)
                             {
-                                grln.FillPolygon(new SolidBrush(Color.FromArgb(150,255, 255, 0)), punkty);
+                                using (SolidBrush pedzel = new SolidBrush(Color.FromArgb(150,255, 255, 0))) grln.FillPolygon(pedzel, punkty);
                             }else
                             {
-                                grln.FillPolygon(new SolidBrush(Color.FromArgb(150,0, 0, 255)), punkty);
+                                using (SolidBrush pedzel = new SolidBrush(Color.FromArgb(150,0, 0, 255))) grln.FillPolygon(pedzel, punkty);
                             }
                         grln.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                         grln.DrawPolygon(pioro_wskaznika, punkty);
@@ -816,7 +816,7 @@ namespace MapViewer
                         FileStream XmlFile = new System.IO.FileStream(sciezka, FileMode.Open, FileAccess.Read, FileShare.Read);
                         XmlDocument Wpt = new XmlDocument();
                         Wpt.XmlResolver = null;
-                        Wpt.Load(XmlFile);
+                        using (XmlFile) Wpt.Load(XmlFile);
 
                         XmlNodeList nodeList = Wpt.GetElementsByTagName("Document");
                         int ile_dokumentow = nodeList.Count;
@@ -848,7 +848,7 @@ namespace MapViewer
                             string punkty_string = punkty_wezla.InnerText;
                             Stack<punkt_sciezki> punkty_wejsciowe = new Stack<punkt_sciezki>();
                             Stack<punkt_sciezki> punkty_wyjsciowe = new Stack<punkt_sciezki>();
-                            string[] punkty = System.Text.RegularExpressions.Regex.Split(punkty_string, "\n| ");
+                            string[] punkty = System.Text.RegularExpressions.Regex.Split(punkty_string, "\\s");
                             foreach (string punkt in punkty)
                             {
                                 if ((punkt != " ") && (punkt != ""))
@@ -927,6 +927,7 @@ namespace MapViewer
                         zapis_sciezki.ShowDialog();
                         if (zapis_sciezki.wynik == 1 && zapis_sciezki.kml == 1)
                         {
+                            XmlTextWriter xmlwriter = null;
                             try
                             {
                                 // ToArray returns the top of the stack first: for a drawn route
@@ -934,7 +935,7 @@ namespace MapViewer
                                 // first file point. This point becomes the LookAt centre.
                                 punkt_sciezki[] punkty_array = trasa_o.punkty.ToArray();
                                 CultureInfo en_us = new CultureInfo("en-US");
-                                XmlTextWriter xmlwriter = new XmlTextWriter(zapis_sciezki.FileName, null);
+                                xmlwriter = new XmlTextWriter(zapis_sciezki.FileName, null);
                                 xmlwriter.WriteStartDocument();
                                 xmlwriter.WriteStartElement("kml", "http://earth.google.com/kml/2.2");
                                 xmlwriter.WriteStartElement("Document");
@@ -978,9 +979,12 @@ namespace MapViewer
                                 xmlwriter.WriteEndDocument();
                                 xmlwriter.Close();
                                 MessageBox.Show("Trasa została zapisana.", "Zapis", MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+                                zmiana_trasa = false;
                             }
                             catch
                             {
+                                // Zamyka plik także po błędzie zapisu.
+                                try { if (xmlwriter != null) xmlwriter.Close(); } catch { }
                                 MessageBox.Show("Nie powiodło się zapisanie danych do pliku.", "Zapis", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                             }
                             // The overlays are redrawn after the dialog, whether or not the write
@@ -990,7 +994,8 @@ namespace MapViewer
                         }
                         if (zapis_sciezki.wynik == 1 && zapis_sciezki.kml == 0)
                         {
-                            zapisz_sciezke_gpx(zapis_sciezki.FileName, trasa_o);
+                            if (zapisz_sciezke_gpx(zapis_sciezki.FileName, trasa_o))
+                                zmiana_trasa = false;
                         }
                         zapis_sciezki.Dispose();
                     }
@@ -1004,7 +1009,6 @@ namespace MapViewer
                     MessageBox.Show("Trasa nie została jeszcze utworzona.", "Uwaga",
                      MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 }
-                zmiana_trasa = false;
 
             }
             private void menuItem_trasa_edytuj_Click(object sender, EventArgs e)

@@ -449,6 +449,8 @@ namespace MapViewer
                 else
                 {
                     obsluga_gps.zamknij_port();
+                    if (watcher != null)
+                        watcher.Dispose();
                     timer_odczyt.Enabled = false;
                     pokaz_okno_gps.Enabled = false;
                     menuItem_GPS_Strat.Text = "GPS start";
@@ -774,6 +776,7 @@ namespace MapViewer
                         // PictureBox by itself.
                         pictureBox_obrazek.Invalidate();
                         mojePioro.Dispose();
+                        g_mapa.Dispose();
                     }
                 }
             }

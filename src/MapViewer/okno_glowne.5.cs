@@ -75,12 +75,15 @@ namespace MapViewer
         /// <summary>
         /// Zapisuje ślad lub trasę do GPX 1.1 w kolejności punktów, tak jak zapis KML.
         /// </summary>
-        public void zapisz_sciezke_gpx(string plik, sciezka sciezka_zapisywana)
+        /// <returns>true gdy plik został zapisany</returns>
+        public bool zapisz_sciezke_gpx(string plik, sciezka sciezka_zapisywana)
         {
+            bool zapisany = false;
+            XmlTextWriter xml = null;
             try
             {
                 CultureInfo ci = CultureInfo.InvariantCulture;
-                XmlTextWriter xml = new XmlTextWriter(plik, System.Text.Encoding.UTF8);
+                xml = new XmlTextWriter(plik, System.Text.Encoding.UTF8);
                 xml.Formatting = Formatting.Indented;
                 xml.WriteStartDocument();
                 xml.WriteStartElement("gpx", "http://www.topografix.com/GPX/1/1");
@@ -105,12 +108,15 @@ namespace MapViewer
                 xml.WriteEndDocument();
                 xml.Close();
                 MessageBox.Show("Plik został zapisany.", "Zapis", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                zapisany = true;
             }
             catch
             {
+                try { if (xml != null) xml.Close(); } catch { }
                 MessageBox.Show("Nie powiodło się zapisanie danych do pliku.", "Zapis", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             odswiez_mape();
+            return zapisany;
         }
         #endregion
 

@@ -89,7 +89,7 @@ namespace MapViewer
 							
 							parent.zwroc_polozenie_w_pikselach_na_rysunku( polozenieX, polozenieY, out xOffset, out yOffset );
 							
-							punkt_sciezki punkt = new punkt_sciezki( szerokosc, dlugosc, polozenieX, polozenieY, widoczny, (int) czas_rejestracji, 0 );
+							punkt_sciezki punkt = new punkt_sciezki( szerokosc, dlugosc, polozenieX, polozenieY, widoczny, 0, czas_rejestracji );
 							
 							punkt.OffsetX = xOffset;
 							punkt.OffsetY = yOffset;
@@ -101,6 +101,7 @@ namespace MapViewer
 					}
 					catch
 					{
+						fileStream.Close();
 						return false;
 					}
 					

@@ -123,7 +123,7 @@ namespace MapViewer
                             XmlDocument dokument = new XmlDocument();
                             // External DTDs and entities are not fetched while loading.
                             dokument.XmlResolver = null;
-                            dokument.Load(reader);
+                            using (reader) dokument.Load(reader);
                             // Children are read by position: 0 name, 1 image, 2 world file, 3 to 6
                             // xmin, ymax, xmax, ymin, 7 modification type, 9 project, 10 EPSG;
                             // child 8 is not read. Image and world paths are relative to the .kmd

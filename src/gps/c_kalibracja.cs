@@ -44,14 +44,15 @@ namespace MapViewer.gps
             d2 = Math.Acos(Math.Sin(x1) * Math.Sin(a11) + Math.Cos(x1) * Math.Cos(a11) * Math.Cos(a1 - a13));
             wsp_st = d1 / d2;
 
-            // Refinement runs on a separate thread and writes wsp_st while the tilt below is
-            // computed with the starting value. The two can interleave, and a failure to start the
-            // thread is swallowed.
+            // Refinement runs on a separate thread and writes trial values into wsp_st, so it is
+            // waited for before the tilt below and any conversion read wsp_st. A failure to start
+            // the thread is swallowed.
             try
             {
                 System.Threading.Thread watek;
                 watek = new System.Threading.Thread(adaptuj_wsp_st);
                 watek.Start();
+                watek.Join();
             }
             catch
             {
@@ -311,11 +312,10 @@ namespace MapViewer.gps
                 // wpisujemy do tablicy o liczby posegregowane, a do tablicy a wpisujemy ich indeksy
                 y2 = 0;
                 // Selection by repeated minimum strictly above the previous value. Two points at
-                // equal distance yield one index twice. Distances of 100 or more squared pixels
-                // are never chosen, and a[j] then keeps the previous cr.
+                // equal distance yield one index twice.
                 for (j = 0; j < liczba_punktow; j++)
                 {
-                    mini = 100;
+                    mini = 2000000000;
                     for (i = 0; i < liczba_punktow; i++)
                     {
                         odleg = odl[i];
@@ -443,9 +443,7 @@ namespace MapViewer.gps
                 y2 = 0;
                 for (j = 0; j < liczba_punktow; j++)
                 {
-                    // In degrees the cap of 100 is practically unlimited, unlike the pixel
-                    // variant, where it limits distance.
-                    mini = 100;
+                    mini = 2000000000;
                     for (i = 0; i < liczba_punktow; i++)
                     {
                         odleg = odl[i];
@@ -567,9 +565,9 @@ namespace MapViewer.gps
             // The cast truncates toward zero, so for negative input both degrees and minutes come
             // out negative.
             int stopnie = (int)wsp;            //  wyluskanie stopni z wsp.
-            // Minutes round to 4 places, so 59.99999 can show as 60.00000 rather than carrying to
-            // the next degree.
+            // Minutes round to 4 places; 59.99999 rounds to 60 and carries to the next degree.
             double minuty = (Math.Round((wsp - stopnie) * 60.0, 4));     //  wyluskanie minut
+            if (Math.Abs(minuty) >= 60) { stopnie += Math.Sign(minuty); minuty = 0; }
             string wynik = stopnie.ToString("00") + " " + minuty.ToString("00.00000");  // zlozenie w ciag znakow
             return wynik;
         }
@@ -685,9 +683,9 @@ namespace MapViewer.gps
 
             miejsce /= wsp;
 
-            // It stops at the first entry not below miejsce, then steps back one. If miejsce is 0
-            // or less, i becomes -1 and the index is out of range.
-            for (i = 0; (miejsce > t_skali[i]) && (i < 24); i++) ;
+            // It stops at the first entry not below miejsce, or after the last one, then steps
+            // back one. If miejsce is 0 or less, i becomes -1 and the index is out of range.
+            for (i = 0; (i < 24) && (miejsce > t_skali[i]); i++) ;
             i--;
             skala = t_skali[i];
             miejsce_skali = t_skali[i] * wsp;
@@ -856,12 +854,13 @@ namespace MapViewer.gps
 
         /// <summary>
         /// Square root by Newton iteration in float: a = (a + k/a)/2 repeats until two successive
-        /// values are equal. For k &lt;= 0 it returns 0 at once. Results carry only float
-        /// precision, so every distance built on it does too.
+        /// values are equal. For k &lt;= 0 it returns 0 at once, and NaN or infinity come back
+        /// unchanged. Results carry only float precision, so every distance built on it does too.
         /// </summary>
         public float sqrt(float k)
         {//[Oblicza pierwiastek liczby dodatniej]
             if (k <= 0) return 0;
+            if (float.IsNaN(k) || float.IsInfinity(k)) return k;
             float a, diff;
             a = k;
             diff = -1;

@@ -81,6 +81,7 @@ namespace JalleNor.miejsca
                 System.IO.FileStream streamOdczyt = new System.IO.FileStream(plik_opis_kmo, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 byte[] btr = new byte[streamOdczyt.Length];
                 streamOdczyt.Read(btr, 0, btr.Length);
+                streamOdczyt.Close();
 
                 byte[] y = new byte[btr.Length];
                 int i = 0;
@@ -102,7 +103,7 @@ namespace JalleNor.miejsca
                 tresc = to_html(tresc);
                 
                 plik_html = plik_opis_kmo.Replace(".kmo", ".html");
-                System.IO.File.WriteAllText(plik_html, tresc);
+                System.IO.File.WriteAllText(plik_html, tresc, System.Text.Encoding.Unicode);
             }
             catch (Exception ex) 
             {
@@ -371,8 +372,8 @@ namespace JalleNor.miejsca
                 {
                     miejsca.wybrane_miejsce.zaznaczenie = false;
                     miejsca.zamknij_i_pokaz = true;
-                    miejsca.wybrane_miejsce.zaladujTrase(miejsca.parent);
-                    przypisz_szlak_do_trasy();
+                    if (miejsca.wybrane_miejsce.zaladujTrase(miejsca.parent))
+                        przypisz_szlak_do_trasy();
                     this.Close();
                 }
             }

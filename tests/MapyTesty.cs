@@ -203,6 +203,18 @@ namespace MapViewer.Tests
                     Szlak(Path.Combine(folder, "zly.bin"), 50.05, 19.1, 1000);
                     okno.odswiez_mape();
                     Assert.Single(zly.trasa.punkty);
+                    // "Pokaż na mapie" wycieczki zostawia widok, bo wycieczka nie ma własnego położenia.
+                    double szer = okno.aktualna_szerokosc;
+                    okna.Akcja = f =>
+                    {
+                        if (f is JalleNor.miejsca.Miejsca_lista)
+                            Pomoc.Wywolaj(f, "pokaz_pozycje", okno.miejsca.miejsca_lista_sortowana.IndexOf(dobry));
+                        else
+                            Okna.Kliknij(f, "Pokaż na mapie");
+                        return true;
+                    };
+                    Pomoc.Wywolaj(okno, "toolStripButton_informacje_lista_Click", okno, EventArgs.Empty);
+                    Assert.Equal(szer, okno.aktualna_szerokosc);
                     okno.Dispose();
                 }
             });

@@ -566,7 +566,9 @@ namespace MapViewer
             if (miejsca.zamknij_i_pokaz && miejsca.wybrane_miejsce != null)
             {
                 miejsca.zamknij_i_pokaz = false;
-                centruj_mape(miejsca.wybrane_miejsce.szerokosc, miejsca.wybrane_miejsce.dlugosc);
+                // Wycieczka nie ma własnego położenia (0, 0); jej trasa jest już narysowana.
+                if (miejsca.wybrane_miejsce.typ == 0)
+                    centruj_mape(miejsca.wybrane_miejsce.szerokosc, miejsca.wybrane_miejsce.dlugosc);
             }
         }
 

@@ -99,7 +99,7 @@ namespace MapViewer.Tests
             s.dodaj_predkosc(20);
             Assert.Equal(2, s.liczba_sumy_predkosci);
             Assert.Equal(15, s.srednia_predkosc());
-            s.zeruj_sredna_predkosc();
+            s.zeruj_srednia_predkosc();
             Assert.Equal(0, s.liczba_sumy_predkosci);
             Assert.Equal(0, s.srednia_predkosc());
         }

@@ -49,7 +49,7 @@ namespace MapViewer.Tests
                     Assert.Same(okno.waypointy[0], okno.wybrany_waypoint);
                     Assert.Equal(50.02, okno.aktualna_szerokosc, 3);
                     Assert.Equal(19.05, okno.aktualna_dlugosc, 3);
-                    Pomoc.Wywolaj(okno, "menuItem_zakoncz_wyeswietlanie_punktow_Click", okno, EventArgs.Empty);
+                    Pomoc.Wywolaj(okno, "menuItem_zakoncz_wyswietlanie_punktow_Click", okno, EventArgs.Empty);
                     Assert.Null(okno.wybrany_waypoint);
                     okno.Dispose();
                 }

@@ -174,7 +174,7 @@ namespace JalleNor
         /// <summary>
         /// 2345 gives "2km 345m". Exactly 1000 gives "1000m" because the test is strictly greater.
         /// </summary>
-        public string odledlosc_string(int odleglosc)
+        public string odleglosc_string(int odleglosc)
         {
             string s = "";
             if (odleglosc > 1000)

@@ -46,11 +46,8 @@ namespace MapViewer
             double szer_akt = parent.aktualna_szerokosc;
             double dlg_akt_o = parent.aktualna_dlugosc;
             double odl_akt_o = 0;
-            double sz_typ = gps.wsp_st;
-            pozostala_odleglosc = 0;
-            cala_odleglosc = 0;
             double odl_pom = 0;
-            double czas_pom = 0;
+            double predkosc_pom = 0;
             double t_pom = 0;
             double czas2_pom = 0;
             double predkosc_max_pom = 0;
@@ -58,10 +55,8 @@ namespace MapViewer
             double wysok2_pom = 0;
             pozostala_odleglosc = 0;
             cala_odleglosc = 0;
-            predkosc_max_pom = 0;
             suma_przewyzszen = 0;
             predkosc_max = 0;
-            alfa = 0;
 
             // Climb is judged on sums of 15 heights, and speed on spans of 15/3 = 5 points.
             int dl_petli = 15;
@@ -131,14 +126,14 @@ namespace MapViewer
                                 t_pom = Math.Abs((temp_sciezka_o.czas_rejestracji - czas2_pom));
                                 if (t_pom > 0)
                                 {
-                                    czas_pom = odl_pom / t_pom;
-                                    if (czas_pom > predkosc_max_pom)
+                                    predkosc_pom = odl_pom / t_pom;
+                                    if (predkosc_pom > predkosc_max_pom)
                                     {
                                         // Spans of 50 or more time units are not used for the top
                                         // speed.
                                         if (t_pom < 50)
                                         {
-                                             predkosc_max_pom = czas_pom;
+                                             predkosc_max_pom = predkosc_pom;
                                         }
                                     }
                                 }
@@ -195,7 +190,7 @@ namespace MapViewer
         /// <summary>
         /// Same as licz_czas_calosci, but for pozostala_odleglosc.
         /// </summary>
-        public double licz_czas_polostaly(double predkosc)
+        public double licz_czas_pozostaly(double predkosc)
         {
             double czas;
             if (predkosc > 0)
@@ -213,7 +208,7 @@ namespace MapViewer
         /// Distance in metres from (x, y) to the segment p1-p2, with x as latitude and y as
         /// longitude, as licz_odleglosc_punkt_trasa passes them.
         /// </summary>
-        public double licz_odleglosc_pukt_prosta(double x, double y, double p1x, double p1y, double p2x, double p2y)
+        public double licz_odleglosc_punkt_prosta(double x, double y, double p1x, double p1y, double p2x, double p2y)
         {
             double t_dlugosc = 0;
             if ((p1x != p2x) || (p1y != p2y))
@@ -309,7 +304,7 @@ namespace MapViewer
                 {
                     if (t > 0)
                     {
-                        dlg = licz_odleglosc_pukt_prosta(x, y, x1, y1, temp_sciezka_o.szerokosc, temp_sciezka_o.dlugosc);
+                        dlg = licz_odleglosc_punkt_prosta(x, y, x1, y1, temp_sciezka_o.szerokosc, temp_sciezka_o.dlugosc);
                         if (dlg < dlg_min)
                         {
                             dlg_min = dlg;
@@ -322,7 +317,7 @@ namespace MapViewer
                     {
                         // At the first point both ends are equal, so this is the plain distance to
                         // that point.
-                        dlg = licz_odleglosc_pukt_prosta(x, y, x1, y1, temp_sciezka_o.szerokosc, temp_sciezka_o.dlugosc);
+                        dlg = licz_odleglosc_punkt_prosta(x, y, x1, y1, temp_sciezka_o.szerokosc, temp_sciezka_o.dlugosc);
                         if (dlg < dlg_min)
                         {
                             dlg_min = dlg;

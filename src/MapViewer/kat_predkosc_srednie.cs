@@ -8,7 +8,7 @@ namespace MapViewer
         public int liczba_sumy_predkosci = 0;
         private double suma_predkosci = 0;
 
-        public void zeruj_sredna_predkosc()
+        public void zeruj_srednia_predkosc()
         {
             liczba_sumy_predkosci = 0;
             suma_predkosci = 0;

@@ -44,9 +44,9 @@ namespace MapViewer
             this.menuItem_przegladaj = new System.Windows.Forms.MenuItem();
             this.menuItem_otworz_z_pliku = new System.Windows.Forms.MenuItem();
             this.menuItem_zapisz_do_pliku = new System.Windows.Forms.MenuItem();
-            this.menuItem_zakoncz_wyeswietlanie_punktow = new System.Windows.Forms.MenuItem();
+            this.menuItem_zakoncz_wyswietlanie_punktow = new System.Windows.Forms.MenuItem();
             this.menuItem4 = new System.Windows.Forms.MenuItem();
-            this.menuItem_GPS_Strat = new System.Windows.Forms.MenuItem();
+            this.menuItem_GPS_Start = new System.Windows.Forms.MenuItem();
             this.pokaz_okno_gps = new System.Windows.Forms.MenuItem();
             this.menuItem_ustawienia = new System.Windows.Forms.MenuItem();
             this.menuItem_Wymiana_danych = new System.Windows.Forms.MenuItem();
@@ -283,7 +283,7 @@ namespace MapViewer
             this.menuItem_przegladaj,
             this.menuItem_otworz_z_pliku,
             this.menuItem_zapisz_do_pliku,
-            this.menuItem_zakoncz_wyeswietlanie_punktow});
+            this.menuItem_zakoncz_wyswietlanie_punktow});
             this.menuItem_waypoint.Text = "Punkty użytkownika";
             // 
             // menuItem_nowy_waypoint
@@ -310,26 +310,26 @@ namespace MapViewer
             this.menuItem_zapisz_do_pliku.Text = "Zapisz do pliku";
             this.menuItem_zapisz_do_pliku.Click += new System.EventHandler(this.menuItem_zapisz_do_pliku_Click);
             // 
-            // menuItem_zakoncz_wyeswietlanie_punktow
+            // menuItem_zakoncz_wyswietlanie_punktow
             // 
-            this.menuItem_zakoncz_wyeswietlanie_punktow.Index = 4;
-            this.menuItem_zakoncz_wyeswietlanie_punktow.Text = "Zakończ wyświetlanie punktów";
-            this.menuItem_zakoncz_wyeswietlanie_punktow.Click += new System.EventHandler(this.menuItem_zakoncz_wyeswietlanie_punktow_Click);
+            this.menuItem_zakoncz_wyswietlanie_punktow.Index = 4;
+            this.menuItem_zakoncz_wyswietlanie_punktow.Text = "Zakończ wyświetlanie punktów";
+            this.menuItem_zakoncz_wyswietlanie_punktow.Click += new System.EventHandler(this.menuItem_zakoncz_wyswietlanie_punktow_Click);
             // 
             // menuItem4
             // 
             this.menuItem4.Index = 4;
             this.menuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem_GPS_Strat,
+            this.menuItem_GPS_Start,
             this.pokaz_okno_gps,
             this.menuItem_ustawienia});
             this.menuItem4.Text = "GPS";
             // 
-            // menuItem_GPS_Strat
+            // menuItem_GPS_Start
             // 
-            this.menuItem_GPS_Strat.Index = 0;
-            this.menuItem_GPS_Strat.Text = "GPS start";
-            this.menuItem_GPS_Strat.Click += new System.EventHandler(this.menuItem_GPS_Strat_Click);
+            this.menuItem_GPS_Start.Index = 0;
+            this.menuItem_GPS_Start.Text = "GPS start";
+            this.menuItem_GPS_Start.Click += new System.EventHandler(this.menuItem_GPS_Start_Click);
             // 
             // pokaz_okno_gps
             // 

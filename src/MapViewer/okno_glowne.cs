@@ -56,7 +56,7 @@ namespace MapViewer
         private PictureBox pictureBox_trasa_gumoj;
         private PictureBox pictureBox_trasa_rysuj;
         private ImageList imageList_trasa;
-        private MenuItem menuItem_GPS_Strat;
+        private MenuItem menuItem_GPS_Start;
         private PictureBox pictureBox_minus;
         private PictureBox pictureBox_plus;
         private ImageList imageList_pl_min;
@@ -78,7 +78,7 @@ namespace MapViewer
         private MenuItem menuItem8;
         private MenuItem menuItem_zakoncz_wyswietlanie_trasy;
         private MenuItem menuItem_zakoncz_wyswietlanie_sladu;
-        private MenuItem menuItem_zakoncz_wyeswietlanie_punktow;
+        private MenuItem menuItem_zakoncz_wyswietlanie_punktow;
         private MenuItem menuItem_wyslij_dane;
         private MenuItem menuItem_pobierz_dane;
 

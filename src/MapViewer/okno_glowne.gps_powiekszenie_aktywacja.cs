@@ -384,7 +384,7 @@ namespace MapViewer
         }
 
         //zdarzenie kliknięcia start - sprawdzenie typu pracy, otwarcie portu, wylączenia wszystkich pozostałych okien i tak dalej
-        private void menuItem_GPS_Strat_Click(object sender, EventArgs e)
+        private void menuItem_GPS_Start_Click(object sender, EventArgs e)
         {
             // The menu item toggles: it starts GPS when off and stops it when on.
             gpsStart();
@@ -410,11 +410,11 @@ namespace MapViewer
                             // while running.
                             timer_odczyt.Enabled = true;
                             pokaz_okno_gps.Enabled = true;
-                            menuItem_GPS_Strat.Text = "GPS stop";
+                            menuItem_GPS_Start.Text = "GPS stop";
                             menuItem_ustawienia.Enabled = false;
                             gps_wlaczony = true;
                             // The average speed restarts with each GPS session.
-                            kat_predkosc_srednie.zeruj_sredna_predkosc();
+                            kat_predkosc_srednie.zeruj_srednia_predkosc();
                         }
                         else
                         {
@@ -434,10 +434,10 @@ namespace MapViewer
                         {
                             timer_odczyt.Enabled = true;
                             pokaz_okno_gps.Enabled = true;
-                            menuItem_GPS_Strat.Text = "GPS stop";
+                            menuItem_GPS_Start.Text = "GPS stop";
                             menuItem_ustawienia.Enabled = false;
                             gps_wlaczony = true;
-                            kat_predkosc_srednie.zeruj_sredna_predkosc();
+                            kat_predkosc_srednie.zeruj_srednia_predkosc();
                         }
                         else
                         {
@@ -453,7 +453,7 @@ namespace MapViewer
                         watcher.Dispose();
                     timer_odczyt.Enabled = false;
                     pokaz_okno_gps.Enabled = false;
-                    menuItem_GPS_Strat.Text = "GPS start";
+                    menuItem_GPS_Start.Text = "GPS start";
                     menuItem_ustawienia.Enabled = true;
                     // Panning is allowed again once GPS no longer drives the view.
                     przesuwanie_dozwolone = true;
@@ -856,7 +856,7 @@ namespace MapViewer
                         obsluga_gps.zamknij_port();
                         timer_odczyt.Enabled = false;
                         pokaz_okno_gps.Enabled = false;
-                        menuItem_GPS_Strat.Text = "GPS start";
+                        menuItem_GPS_Start.Text = "GPS start";
                         menuItem_ustawienia.Enabled = true;
                         przesuwanie_dozwolone = true;
                         gps_wlaczony = false;
@@ -886,7 +886,7 @@ namespace MapViewer
                         obsluga_gps.zamknij_port();
                         timer_odczyt.Enabled = false;
                         pokaz_okno_gps.Enabled = false;
-                        menuItem_GPS_Strat.Text = "GPS start";
+                        menuItem_GPS_Start.Text = "GPS start";
                         menuItem_ustawienia.Enabled = true;
                         przesuwanie_dozwolone = true;
                         gps_wlaczony = false;

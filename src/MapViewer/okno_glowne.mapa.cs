@@ -493,7 +493,7 @@ namespace MapViewer
             }
             else if (edytuj_trase == 1 && mapa != null)
             {
-                dodaj_punk_trasy(e.X, e.Y);
+                dodaj_punkt_trasy(e.X, e.Y);
             }
         }
 

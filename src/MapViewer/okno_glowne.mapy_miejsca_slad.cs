@@ -488,33 +488,33 @@ namespace MapViewer
 
 					int tr_rod=miejsce.rodzaj;
 					int kol_nr=0;
-					int kol_polot=0;
+					int kol_obwodki=0;
 					
 					// rodzaj picks a pair: a line colour number (kol_nr) and a halo colour number
-					// (kol_polot). Any unknown rodzaj falls back to red on light grey.
+					// (kol_obwodki). Any unknown rodzaj falls back to red on light grey.
 					if(tr_rod==0)
 					{
-						kol_nr=1; kol_polot=3;
+						kol_nr=1; kol_obwodki=3;
 					}
 					else if(tr_rod==1)
 					{
-						kol_nr=6; kol_polot=4;
+						kol_nr=6; kol_obwodki=4;
 					}
 					else if(tr_rod==2)
 					{
-						kol_nr=4; kol_polot=2;
+						kol_nr=4; kol_obwodki=2;
 					}
 					else if(tr_rod==3)
 					{
-						kol_nr=2; kol_polot=4;
+						kol_nr=2; kol_obwodki=4;
 					}
 					else if(tr_rod==4)
 					{
-						kol_nr=7; kol_polot=3;
+						kol_nr=7; kol_obwodki=3;
 					}
 					else
 					{
-						kol_nr=1; kol_polot=4;
+						kol_nr=1; kol_obwodki=4;
 					}
 
 
@@ -566,44 +566,41 @@ namespace MapViewer
 					//przezroczystosc ciagniecia
 					byte trans=120;
 
-					Color kolor_poloty;
-					switch(kol_polot)
+					Color kolor_obwodki;
+					switch(kol_obwodki)
 					{
 						case 1:
-						kolor_poloty=Color.FromArgb(trans, 0, 0, 0);
+						kolor_obwodki=Color.FromArgb(trans, 0, 0, 0);
 						break;
 						case 2:
-						kolor_poloty=Color.FromArgb(trans, 250, 250, 250);
+						kolor_obwodki=Color.FromArgb(trans, 250, 250, 250);
 						break;
 						case 3:
-						kolor_poloty=Color.FromArgb(trans, 120, 120, 120);
+						kolor_obwodki=Color.FromArgb(trans, 120, 120, 120);
 						break;
 						case 4:
-						kolor_poloty=Color.FromArgb(trans, 200, 200, 200);
+						kolor_obwodki=Color.FromArgb(trans, 200, 200, 200);
 						break;
 						case 5:
-						kolor_poloty=Color.FromArgb(trans, 250, 0, 0);
+						kolor_obwodki=Color.FromArgb(trans, 250, 0, 0);
 						break;
 						case 6:
-						kolor_poloty=Color.FromArgb(trans, 0, 250, 0);
+						kolor_obwodki=Color.FromArgb(trans, 0, 250, 0);
 						break;
 						case 7:
-						kolor_poloty=Color.FromArgb(trans, 0, 0, 250);
+						kolor_obwodki=Color.FromArgb(trans, 0, 0, 250);
 						break;
 						default:
-						kolor_poloty=Color.FromArgb(trans, 0, 0, 0);
+						kolor_obwodki=Color.FromArgb(trans, 0, 0, 0);
 						break;
 					}
 
 					Pen pioro=new Pen(kolor_trasy, rozmiar_pioro_1);
-					Pen pioro2=new Pen(kolor_poloty, rozmiar_pioro_2);
+					Pen pioro2=new Pen(kolor_obwodki, rozmiar_pioro_2);
 
 					int k_x = 0;
                     int k_y = 0;
 
-					int BitmapWidth=pictureBox_obrazek.Width;
-					int BitmapHeight=pictureBox_obrazek.Height;
-					int StatusHeight=this.statusBar.Height;
 
 					// The loop only seeds the start point from the first route point; its pixel
 					// offsets must have been set by oblicz_polozenie_ponownie_miejsc for the
@@ -617,21 +614,18 @@ namespace MapViewer
 
 					foreach(punkt_sciezki pkt in miejsce.trasa.punkty)
 					{
-						int aa=0;
-						int bb=0;
-
-						aa=pkt.OffsetX-OffsetX;
-						bb=pkt.OffsetY-OffsetY;
+						int x=pkt.OffsetX-OffsetX;
+						int y=pkt.OffsetY-OffsetY;
 
 						// Segments shorter than 3 px on both axes are skipped and the anchor stays
 						// put, so close points merge into one longer segment. The wide halo is
 						// drawn first so the thin line lies on top of it.
-						if((Math.Abs(k_x-aa)>2) || (Math.Abs(k_y-bb)>2))
+						if((Math.Abs(k_x-x)>2) || (Math.Abs(k_y-y)>2))
 						{
-							grln.DrawLine(pioro2, k_x, k_y, aa, bb);
-							grln.DrawLine(pioro, k_x, k_y, aa, bb);
-							k_x=aa;
-							k_y=bb;
+							grln.DrawLine(pioro2, k_x, k_y, x, y);
+							grln.DrawLine(pioro, k_x, k_y, x, y);
+							k_x=x;
+							k_y=y;
 						}
 					}
 
@@ -699,8 +693,7 @@ namespace MapViewer
 			else if(powiekszenie==140)
 				mnoznik_zalt=0.8;
 						
-			double b=1;
-			int r=(int)(60*mnoznik_zalt*b);
+			int r=(int)(60*mnoznik_zalt);
 			
 			return r;
 		}
@@ -755,8 +748,8 @@ namespace MapViewer
 		/// </summary>
 		private void menuItem_o_programie_Click(object sender, System.EventArgs e)
 		{
-			o_programie okno_en=new o_programie();
-			okno_en.Show();
+			o_programie okno=new o_programie();
+			okno.Show();
 		}
 
 		/// <summary>
@@ -764,7 +757,6 @@ namespace MapViewer
 		/// </summary>
 		private void button_plus_Click(object sender, System.EventArgs e)
 		{
-			double mmm, nzoom;
 			int OffsetX_sr, OffsetY_sr; //nowe wsp. srodka ekranu, w którym bezwzględne wsp ekranu!
 			
 			pictureBox_minus.Enabled=true;
@@ -831,14 +823,12 @@ namespace MapViewer
 			GC.Collect();
 							
 			//ustawienie nowych parametrów i rysowanie						
-			mmm = oldMnoznik;
-			nzoom = nr_zoom;	
 
 			//okreslenie nowego srodka ekranu
-			int wys_m=(int)(this.pictureBox_obrazek.Width*mmm);
-			int szer_m=(int)(this.pictureBox_obrazek.Height*mmm);
-			OffsetX_sr = OffsetX + wys_m/2;
-			OffsetY_sr = OffsetY + szer_m/2;
+			int szer_m=(int)(this.pictureBox_obrazek.Width*oldMnoznik);
+			int wys_m=(int)(this.pictureBox_obrazek.Height*oldMnoznik);
+			OffsetX_sr = OffsetX + szer_m/2;
+			OffsetY_sr = OffsetY + wys_m/2;
 			
 			//jaki punkt rzeczywisty odpowiada punktowi bezwzględnemu obrazu do którego należącego ekran
 			double x_p=(double)OffsetX_sr / (double)this.mapa.powiekszenia[oldZoom].szer_obraz;
@@ -874,7 +864,6 @@ namespace MapViewer
 		/// </summary>
 		private void button_minus_Click(object sender, System.EventArgs e)
 		{
-			double mmm, nzoom;
 			int OffsetX_sr, OffsetY_sr; //nowe wsp. srodka ekranu, w którym bezwzględne wsp ekranu!
 						
 			this.pictureBox_plus.Enabled=true;
@@ -936,14 +925,12 @@ namespace MapViewer
 			GC.Collect();
 							
 			//ustawienie nowych parametrów i rysowanie			
-			mmm = oldMnoznik;
-			nzoom = nr_zoom;	
 
 			//okreslenie nowego srodka ekranu
-			int wys_m=(int)(pictureBox_obrazek.Width*mmm);
-			int szer_m=(int)(pictureBox_obrazek.Height*mmm);
-			OffsetX_sr = OffsetX + wys_m/2;
-			OffsetY_sr = OffsetY + szer_m/2;
+			int szer_m=(int)(pictureBox_obrazek.Width*oldMnoznik);
+			int wys_m=(int)(pictureBox_obrazek.Height*oldMnoznik);
+			OffsetX_sr = OffsetX + szer_m/2;
+			OffsetY_sr = OffsetY + wys_m/2;
 			
 			//jaki punkt rzeczywisty odpowiada punktowi bezwzględnemu obrazu do którego należącego ekran
 			double x_p=(double)OffsetX_sr / (double)this.mapa.powiekszenia[oldZoom].szer_obraz;
@@ -1001,7 +988,6 @@ namespace MapViewer
                 this.zapisuj_sciezke = false;// Wyłączenie zapisywania ścieżki
 
                 // Stopping only records the end time; the track stays in memory for saving.
-                czas_koniec_sciezki=new DateTime();
 				czas_koniec_sciezki=System.DateTime.Now;
 				return;
 			}
@@ -1015,7 +1001,7 @@ namespace MapViewer
                     //przy włączeniu zapisu bez istniejącego śladu tworzony jest nowy ślad
                     string nazwa, opis;
                     DateTime t = DateTime.Now;
-                    nazwa = t.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString(); ;
+                    nazwa = t.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString();
                     opis = "";
                     this.sciezka_o = new sciezka(nazwa, opis);
                 }
@@ -1025,7 +1011,6 @@ namespace MapViewer
 				czas_ustalony=1;
 					
 				//okreslenie czasu poczatku rejestracji srodka						
-				czas_poczatek_sciezki=new DateTime();
 				czas_poczatek_sciezki=System.DateTime.Now;					
 			}
 		}

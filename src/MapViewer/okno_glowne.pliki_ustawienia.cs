@@ -320,7 +320,7 @@ namespace MapViewer
             }
         }
 
-        private void menuItem_zakoncz_wyeswietlanie_punktow_Click(object sender, EventArgs e)
+        private void menuItem_zakoncz_wyswietlanie_punktow_Click(object sender, EventArgs e)
         {
             wyswietlaj_waypointy = 0;
             wybrany_waypoint = null;

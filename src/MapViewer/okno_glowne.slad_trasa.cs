@@ -54,26 +54,22 @@ namespace MapViewer
                         {
                             grubosc = 1;
                         }
-                        Pen grubosc_scierzki;
+                        Pen pioro_sciezki;
             
                         if(kolor_sciezki==0)
                         {
-                            grubosc_scierzki = new Pen(Color. Blue, grubosc);
+                            pioro_sciezki = new Pen(Color. Blue, grubosc);
                         }else
                         if(kolor_sciezki==1)
                         {
-                           grubosc_scierzki = new Pen(Color. Green, grubosc);
+                           pioro_sciezki = new Pen(Color. Green, grubosc);
                         }else
                         {
-                          grubosc_scierzki = new Pen(Color. Red, grubosc);
+                          pioro_sciezki = new Pen(Color. Red, grubosc);
                         }
                         
                         int x1 = 0;
                         int y1 = 0;
-                        int mapa_rysowana_w_offsetX = pictureBox_obrazek.Width;
-
-                        int mapa_rysowana_w_offsetY = pictureBox_obrazek.Height;
-                        int statusBar_wysokosc = statusBar.Height;
                         int x2;
                         int y2;
                         // A segment is drawn only when a point has moved more than 2 px on either
@@ -85,8 +81,6 @@ namespace MapViewer
                         // połączyć go z kolejnym punktem.
                         foreach(punkt_sciezki punkt in sciezka_o.punkty)
                         {
-                            bool na_mapie = punkt.widoczny_na_danej_mapie;
-                        
                             x1 = punkt.OffsetX - OffsetX;
                             y1 = punkt.OffsetY - OffsetY;
                             break;// bierzemy tylko pierwszy punkt
@@ -95,19 +89,17 @@ namespace MapViewer
                         // nothing: it is 0 px from itself.
                         foreach(punkt_sciezki punkt in sciezka_o.punkty)
                         {
-                            bool na_mapie = punkt.widoczny_na_danej_mapie;
-                         
                             x2 = punkt.OffsetX - OffsetX;
                             y2 = punkt.OffsetY - OffsetY;
                         
                         if (Math.Abs(x1 - x2) > minVel || Math.Abs(y1 - y2) > minVel)
                         {
-                                grln.DrawLine(grubosc_scierzki, x1, y1, x2, y2);
+                                grln.DrawLine(pioro_sciezki, x1, y1, x2, y2);
                                 x1 = x2;
                                 y1 = y2;
                         }
                        }
-                        grubosc_scierzki.Dispose();
+                        pioro_sciezki.Dispose();
                     }
                 }
                 catch
@@ -203,10 +195,10 @@ namespace MapViewer
                                     bool na_mapie = zwroc_polozenie_0_1(szerokosc, dlugosc, out X, out Y);
                                     int X_rysunek, Y_rysunek;
                                     zwroc_polozenie_w_pikselach_na_rysunku(X, Y, out X_rysunek, out Y_rysunek);
-                                    punkt_sciezki waypoint1 = new punkt_sciezki(szerokosc, dlugosc, X, Y, na_mapie, czas, 0);
-                                    waypoint1.OffsetX = X_rysunek;
-                                    waypoint1.OffsetY = Y_rysunek;
-                                    punkty_wejsciowe.Push(waypoint1);
+                                    punkt_sciezki nowy_punkt = new punkt_sciezki(szerokosc, dlugosc, X, Y, na_mapie, czas, 0);
+                                    nowy_punkt.OffsetX = X_rysunek;
+                                    nowy_punkt.OffsetY = Y_rysunek;
+                                    punkty_wejsciowe.Push(nowy_punkt);
                                 }
                             }
                             // Enumerating a stack yields the last pushed point first. Pushing
@@ -255,13 +247,7 @@ namespace MapViewer
             public bool zwroc_polozenie_0_1(double szerokosc, double dlugosc, out double polozenie_X, out double polozenie_Y)
             {
                 bool na_mapie = sprawdz_wspolrzedne(szerokosc, dlugosc, wybrana_mapa);
-                double X = 0;
-                double Y = 0;
-
-                dane_kalibracji.licz_polozenie_na_rysunku(out X, out Y, szerokosc, dlugosc);
-
-                polozenie_X = X;
-                polozenie_Y = Y;
+                dane_kalibracji.licz_polozenie_na_rysunku(out polozenie_X, out polozenie_Y, szerokosc, dlugosc);
 
 
                 return na_mapie;
@@ -274,13 +260,9 @@ namespace MapViewer
             /// </summary>
             public void zwroc_polozenie_w_pikselach_na_rysunku(double polozenie_X, double polozenie_Y, out int x, out int y)
             {
-
-                double temp1 = polozenie_X * mapa.powiekszenia[nr_zoom].szer_obraz;
-                double temp2 = ((polozenie_Y * mapa.powiekszenia[nr_zoom].szer_obraz) - mapa.powiekszenia[nr_zoom].wys_obraz) * (-1);
-
                 // Casting truncates toward zero, so pixels are floored for positive values.
-                x = (int)temp1;
-                y = (int)temp2;
+                x = (int)(polozenie_X * mapa.powiekszenia[nr_zoom].szer_obraz);
+                y = (int)(((polozenie_Y * mapa.powiekszenia[nr_zoom].szer_obraz) - mapa.powiekszenia[nr_zoom].wys_obraz) * (-1));
             }
             /// <summary>
             /// Funkcja, która aktualny kierunek jazdy rysuje na zaznaczonej ścieżce
@@ -319,7 +301,6 @@ namespace MapViewer
                         // forward from there, then falls back on the true centre.
                         Point punktP1 = punktNaOkregu(punkt_srodkowy, 8, kierunek + 180);
                         punkt_srodkowy = punktP1;
-                        Point punktK1 = punktNaOkregu(punkt_srodkowy, 7, kierunek + 180);
 
                         // The base corner sits 30 px behind and the notch 23 px behind, which
                         // gives the arrow a swallow-tail back. The two base corners are 7 px to
@@ -330,11 +311,6 @@ namespace MapViewer
                         Point punktP3 = punktNaOkregu(punktP2, 7, kierunek + 270);
                         Point punktK3 = punktNaOkregu(punktP2, 7, kierunek + 90);
 
-                        Point punktK33 = punktNaOkregu(punktK1, 2, kierunek + 270);
-                        Point punktK44 = punktNaOkregu(punktK1, 2, kierunek + 90);
-
-                        Point punktK333 = punktNaOkregu(punktK1, 5, kierunek + 270);
-                        Point punktK444 = punktNaOkregu(punktK1, 5, kierunek + 90);
                         punktP1 = punktNaOkregu(punkt_srodkowy, 8, kierunek);
 
                         // Polygon order: tip, right corner, notch, left corner.
@@ -415,7 +391,7 @@ namespace MapViewer
             /// <summary>
             /// dodaje punkt trasy
             /// </summary>
-            private void dodaj_punk_trasy(int ex, int ey)
+            private void dodaj_punkt_trasy(int ex, int ey)
             {
                 if (edytuj_trase == 1)
                 {
@@ -460,11 +436,11 @@ namespace MapViewer
                     zwroc_polozenie_w_pikselach_na_rysunku(X, Y, out offsetX1, out offsetY1);
 
 
-                    punkt_sciezki waupoint_typu_sciezki1 = new punkt_sciezki(szer1, dlug1, X, Y, na_mapie1, 0, 0);
-                    waupoint_typu_sciezki1.OffsetX = offsetX1;
-                    waupoint_typu_sciezki1.OffsetY = offsetY1;
+                    punkt_sciezki punkt_trasy = new punkt_sciezki(szer1, dlug1, X, Y, na_mapie1, 0, 0);
+                    punkt_trasy.OffsetX = offsetX1;
+                    punkt_trasy.OffsetY = offsetY1;
 
-                    trasa_o.punkty.Push(waupoint_typu_sciezki1);
+                    trasa_o.punkty.Push(punkt_trasy);
                     // A lone point would draw nothing, so the first tap also adds a twin 1 px
                     // lower. This gives a visible segment. Undo removes the twin together with the
                     // first point.
@@ -482,11 +458,11 @@ namespace MapViewer
                         zwroc_polozenie_w_pikselach_na_rysunku(X, Y, out offsetX1, out offsetY1);
 
 
-                        waupoint_typu_sciezki1 = new punkt_sciezki(szer1, dlug1, X, Y, na_mapie1, 0, 0);
-                        waupoint_typu_sciezki1.OffsetX = offsetX1;
-                        waupoint_typu_sciezki1.OffsetY = offsetY1;
+                        punkt_trasy = new punkt_sciezki(szer1, dlug1, X, Y, na_mapie1, 0, 0);
+                        punkt_trasy.OffsetX = offsetX1;
+                        punkt_trasy.OffsetY = offsetY1;
 
-                        trasa_o.punkty.Push(waupoint_typu_sciezki1);
+                        trasa_o.punkty.Push(punkt_trasy);
                     }
                     sprawdz_i_narysuj_punkty_sciezki();
                 }
@@ -536,39 +512,30 @@ namespace MapViewer
                     {
                         float grubosc = 3f;
 
-
-                        double X1 = 0;
-                        double Y1 = 0;
-
                         // The route stays 3 px wide below zoom 3 and is 2 px from zoom 3 upward.
                         if (nr_zoom >= 3)
                         {
                             grubosc = 2;
                         }
-                        Pen grubosc_scierzki;
-                        Pen grubosc_scierzki2;
+                        Pen pioro_sciezki;
+                        Pen pioro_sciezki2;
                       
                         if (kolor_trasy == 0)
                         {
-                            grubosc_scierzki = new Pen(Color.Blue, grubosc);
-                            grubosc_scierzki2 = new Pen(Color.Red, 1);
+                            pioro_sciezki = new Pen(Color.Blue, grubosc);
+                            pioro_sciezki2 = new Pen(Color.Red, 1);
                         }else
                             if(kolor_trasy==1)
                             {
-                                grubosc_scierzki = new Pen(Color.Blue, grubosc);
-                                grubosc_scierzki2 = new Pen(Color.Yellow, 1);
+                                pioro_sciezki = new Pen(Color.Blue, grubosc);
+                                pioro_sciezki2 = new Pen(Color.Yellow, 1);
                             }else
                             {
-                                    grubosc_scierzki = new Pen(Color.Red, grubosc);
-                                    grubosc_scierzki2 = new Pen(Color.Red, 1);
+                                    pioro_sciezki = new Pen(Color.Red, grubosc);
+                                    pioro_sciezki2 = new Pen(Color.Red, 1);
                             }
                         int X1_rys = 0;
                         int Y1_rys = 0;
-                        bool na_mapie1 = false;
-                        int mapa_rysowana_w_offsetX = pictureBox_obrazek.Width;
-
-                        int mapa_rysowana_w_offsetY = pictureBox_obrazek.Height;
-                        bool na_mapie;
                         int X2_rys;
                         int Y2_rys;
 
@@ -576,59 +543,23 @@ namespace MapViewer
                         // first pass has zero length.
                         foreach (punkt_sciezki punkt in trasa_o.punkty)
                         {
-                            na_mapie1 = true;
-                            if (punkt.widoczny_na_danej_mapie == false)
-                            {
-                                na_mapie1 = false;
-                            }
-
                             X1_rys = punkt.OffsetX - OffsetX;
                             Y1_rys = punkt.OffsetY - OffsetY;
-                            X1 = X1_rys;
-                            Y1 = Y1_rys;
                             break;
                         }
 
                         foreach (punkt_sciezki punkt in trasa_o.punkty)
                         {
-                            na_mapie = true;
-                            if (punkt.widoczny_na_danej_mapie == false)
-                            {
-                                na_mapie = false;
-                            }
-
                             X2_rys = punkt.OffsetX - OffsetX;
                             Y2_rys = punkt.OffsetY - OffsetY;
-                            X1 = Y2_rys;
-                            Y1 = Y2_rys;
-                            if (X2_rys < 0)
-                            {
-                                Y2_rys = (int)X1;
-                            }
-                            na_mapie1 = true;
-                            if (na_mapie1)
-                            {
-                                grln.DrawLine(grubosc_scierzki, X1_rys, Y1_rys, X2_rys, Y2_rys);
-                                grln.DrawLine(grubosc_scierzki2, X1_rys, Y1_rys, X2_rys, Y2_rys);
-
-
-
-                            }
-                            else
-                                if (na_mapie1 == false & na_mapie)
-                                {
-                                    grln.DrawLine(grubosc_scierzki, X1_rys, Y1_rys, X2_rys, Y2_rys);
-                                    grln.DrawLine(grubosc_scierzki2, X1_rys, Y1_rys, X2_rys, Y2_rys);
-                                }
-                            na_mapie1 = na_mapie;
+                            grln.DrawLine(pioro_sciezki, X1_rys, Y1_rys, X2_rys, Y2_rys);
+                            grln.DrawLine(pioro_sciezki2, X1_rys, Y1_rys, X2_rys, Y2_rys);
                             X1_rys = X2_rys;
                             Y1_rys = Y2_rys;
-                            X1 = X1_rys;
-                            Y1 = Y1_rys;
                         }
 
-                        grubosc_scierzki.Dispose();
-                        grubosc_scierzki2.Dispose();
+                        pioro_sciezki.Dispose();
+                        pioro_sciezki2.Dispose();
                     }
                 }
                 catch
@@ -862,10 +793,10 @@ namespace MapViewer
                                     bool na_mapie = zwroc_polozenie_0_1(szerokosc, dlugosc, out X, out Y);
                                     int X_rysunek, Y_rysunek;
                                     zwroc_polozenie_w_pikselach_na_rysunku(X, Y, out X_rysunek, out Y_rysunek);
-                                    punkt_sciezki waypoint1 = new punkt_sciezki(szerokosc, dlugosc, X, Y, na_mapie, 0, 0);
-                                    waypoint1.OffsetX = X_rysunek;
-                                    waypoint1.OffsetY = Y_rysunek;
-                                    punkty_wejsciowe.Push(waypoint1);
+                                    punkt_sciezki nowy_punkt = new punkt_sciezki(szerokosc, dlugosc, X, Y, na_mapie, 0, 0);
+                                    nowy_punkt.OffsetX = X_rysunek;
+                                    nowy_punkt.OffsetY = Y_rysunek;
+                                    punkty_wejsciowe.Push(nowy_punkt);
                                 }
                             }
                             foreach (punkt_sciezki punkt in punkty_wejsciowe)

@@ -23,7 +23,7 @@ namespace MapViewer
         private System.Windows.Forms.Label label_predkosc;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label_dlugosc_trasy;
-        private System.Windows.Forms.Label label_pozosta_odleglosc;
+        private System.Windows.Forms.Label label_pozostala_odleglosc;
         private System.Windows.Forms.Label label_czas_trasy;
         private System.Windows.Forms.Label label_pozostaly_czas;
         private System.Windows.Forms.NumericUpDown numericUpDown_predkosc;
@@ -40,7 +40,7 @@ namespace MapViewer
         private System.Windows.Forms.Label label9;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label_predkosc_serdnia;
+        private System.Windows.Forms.Label label_predkosc_srednia;
 
         #region okno_komputer_pokaz
         private void okno_komputer_pokaz()
@@ -52,7 +52,6 @@ namespace MapViewer
                 // distances.
                 komputer.licz_dlugosc();
                 double temp = komputer.cala_odleglosc;
-                label_dlugosc_trasy.Text = "0";
                 if (parent.gps_wlaczony)
                 {
                     // przy wlączonym GPS staram się policzyć prędkość średnią
@@ -62,13 +61,13 @@ namespace MapViewer
                     // With no speed samples yet, 0.0 is shown without asking for the mean.
                     if (parent.kat_predkosc_srednie.liczba_sumy_predkosci > 0)
                     {
-                        label_predkosc_serdnia.Text = parent.kat_predkosc_srednie.srednia_predkosc().ToString("0.0");
+                        label_predkosc_srednia.Text = parent.kat_predkosc_srednie.srednia_predkosc().ToString("0.0");
                     }
                     else
                     {
-                        label_predkosc_serdnia.Text = "0.0";
+                        label_predkosc_srednia.Text = "0.0";
                     }
-                    label_predkosc_serdnia.Visible = true;
+                    label_predkosc_srednia.Visible = true;
                     numericUpDown_predkosc.Visible = false;
                 }
                 else
@@ -76,15 +75,14 @@ namespace MapViewer
                     radioButton_predkosc_srednia.Checked = false;
                     radioButton_zadan.Checked = true;
                     label_predkosc.Text = "Prędkość zadana";
-                    label_predkosc_serdnia.Visible = false;
+                    label_predkosc_srednia.Visible = false;
                     numericUpDown_predkosc.Visible = true;
                 }
                 temp = temp / 1000;
                 label_dlugosc_trasy.Text = temp.ToString("0.000");
                 temp = komputer.pozostala_odleglosc;
-                label_pozosta_odleglosc.Text = "0";
                 temp = temp / 1000;
-                label_pozosta_odleglosc.Text = temp.ToString("0.000");
+                label_pozostala_odleglosc.Text = temp.ToString("0.000");
                 double temp_czas;
                 if (radioButton_predkosc_srednia.Checked)
                 {
@@ -123,12 +121,12 @@ namespace MapViewer
                 if (radioButton_predkosc_srednia.Checked)
                 {
                     // prędkość jeżeli jest GPS
-                    temp_czas = komputer.licz_czas_polostaly(parent.kat_predkosc_srednie.srednia_predkosc());
+                    temp_czas = komputer.licz_czas_pozostaly(parent.kat_predkosc_srednie.srednia_predkosc());
                 }
                 else
                 {
                     // prędkość gdy nie jest GPS
-                    temp_czas = komputer.licz_czas_polostaly((double)numericUpDown_predkosc.Value);
+                    temp_czas = komputer.licz_czas_pozostaly((double)numericUpDown_predkosc.Value);
                 }
                 czas_h = (int)Math.Floor(temp_czas);
                 if (czas_h > 3600)
@@ -221,12 +219,12 @@ namespace MapViewer
                 if (radioButton_predkosc_srednia.Checked)
                 {
                     // prędkość jeżeli jest GPS
-                    temp = komputer.licz_czas_polostaly(parent.kat_predkosc_srednie.srednia_predkosc());
+                    temp = komputer.licz_czas_pozostaly(parent.kat_predkosc_srednie.srednia_predkosc());
                 }
                 else
                 {
                     // prędkość gdy nie jest GPS
-                    temp = komputer.licz_czas_polostaly((double)numericUpDown_predkosc.Value);
+                    temp = komputer.licz_czas_pozostaly((double)numericUpDown_predkosc.Value);
                 }
                 czas_h = (int)Math.Floor(temp); 
                 if (czas_h > 3600)
@@ -303,17 +301,17 @@ namespace MapViewer
                 // przy wlączonym GPS staram się wyliczyć prędkość średnią
                 numericUpDown_predkosc.Enabled = false;
                 label_predkosc.Text = "Prędkość średnia";
-                label_predkosc_serdnia.Text = parent.kat_predkosc_srednie.srednia_predkosc().ToString("0.0");
-                label_predkosc_serdnia.Visible = true;
+                label_predkosc_srednia.Text = parent.kat_predkosc_srednie.srednia_predkosc().ToString("0.0");
+                label_predkosc_srednia.Visible = true;
                 numericUpDown_predkosc.Visible = false;
             }
             else
             {
                 // In set-speed mode the box holds 1 to 300 km/h (designer limits, starting at 4),
-                // so licz_czas_calosci and licz_czas_polostaly never get zero from it.
+                // so licz_czas_calosci and licz_czas_pozostaly never get zero from it.
                 numericUpDown_predkosc.Enabled = true;
                 label_predkosc.Text = "Prędkość zadana";
-                label_predkosc_serdnia.Visible = false;
+                label_predkosc_srednia.Visible = false;
                 numericUpDown_predkosc.Visible = true;
             }
             licz_pisz_czasy();
@@ -336,7 +334,7 @@ namespace MapViewer
             this.label_predkosc = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.label_dlugosc_trasy = new System.Windows.Forms.Label();
-            this.label_pozosta_odleglosc = new System.Windows.Forms.Label();
+            this.label_pozostala_odleglosc = new System.Windows.Forms.Label();
             this.label_czas_trasy = new System.Windows.Forms.Label();
             this.label_pozostaly_czas = new System.Windows.Forms.Label();
             this.numericUpDown_predkosc = new System.Windows.Forms.NumericUpDown();
@@ -345,7 +343,7 @@ namespace MapViewer
             this.label8 = new System.Windows.Forms.Label();
             this.label_b1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.label_predkosc_serdnia = new System.Windows.Forms.Label();
+            this.label_predkosc_srednia = new System.Windows.Forms.Label();
             this.radioButton_predkosc_srednia = new System.Windows.Forms.RadioButton();
             this.radioButton_zadan = new System.Windows.Forms.RadioButton();
             this.label_b2 = new System.Windows.Forms.Label();
@@ -418,15 +416,15 @@ namespace MapViewer
             this.label_dlugosc_trasy.Text = "0";
             this.label_dlugosc_trasy.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
-            // label_pozosta_odleglosc
+            // label_pozostala_odleglosc
             // 
-            this.label_pozosta_odleglosc.Font = new System.Drawing.Font("Tahoma", 16F);
-            this.label_pozosta_odleglosc.Location = new System.Drawing.Point(122, 23);
-            this.label_pozosta_odleglosc.Name = "label_pozosta_odleglosc";
-            this.label_pozosta_odleglosc.Size = new System.Drawing.Size(80, 33);
-            this.label_pozosta_odleglosc.TabIndex = 57;
-            this.label_pozosta_odleglosc.Text = "0";
-            this.label_pozosta_odleglosc.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.label_pozostala_odleglosc.Font = new System.Drawing.Font("Tahoma", 16F);
+            this.label_pozostala_odleglosc.Location = new System.Drawing.Point(122, 23);
+            this.label_pozostala_odleglosc.Name = "label_pozostala_odleglosc";
+            this.label_pozostala_odleglosc.Size = new System.Drawing.Size(80, 33);
+            this.label_pozostala_odleglosc.TabIndex = 57;
+            this.label_pozostala_odleglosc.Text = "0";
+            this.label_pozostala_odleglosc.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // label_czas_trasy
             // 
@@ -480,7 +478,7 @@ namespace MapViewer
             this.panel_tlo.Controls.Add(this.label8);
             this.panel_tlo.Controls.Add(this.label_b1);
             this.panel_tlo.Controls.Add(this.label2);
-            this.panel_tlo.Controls.Add(this.label_predkosc_serdnia);
+            this.panel_tlo.Controls.Add(this.label_predkosc_srednia);
             this.panel_tlo.Controls.Add(this.radioButton_predkosc_srednia);
             this.panel_tlo.Controls.Add(this.radioButton_zadan);
             this.panel_tlo.Controls.Add(this.numericUpDown_predkosc);
@@ -497,7 +495,7 @@ namespace MapViewer
             this.panel_tlo.Controls.Add(this.label4);
             this.panel_tlo.Controls.Add(this.label_czas_trasy);
             this.panel_tlo.Controls.Add(this.label5);
-            this.panel_tlo.Controls.Add(this.label_pozosta_odleglosc);
+            this.panel_tlo.Controls.Add(this.label_pozostala_odleglosc);
             this.panel_tlo.Controls.Add(this.label_dlugosc_trasy);
             this.panel_tlo.Location = new System.Drawing.Point(12, 23);
             this.panel_tlo.Name = "panel_tlo";
@@ -542,15 +540,15 @@ namespace MapViewer
             this.label2.Text = "h:min";
             this.label2.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
-            // label_predkosc_serdnia
+            // label_predkosc_srednia
             // 
-            this.label_predkosc_serdnia.Font = new System.Drawing.Font("Tahoma", 16F);
-            this.label_predkosc_serdnia.Location = new System.Drawing.Point(118, 145);
-            this.label_predkosc_serdnia.Name = "label_predkosc_serdnia";
-            this.label_predkosc_serdnia.Size = new System.Drawing.Size(80, 31);
-            this.label_predkosc_serdnia.TabIndex = 4;
-            this.label_predkosc_serdnia.Text = "0";
-            this.label_predkosc_serdnia.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.label_predkosc_srednia.Font = new System.Drawing.Font("Tahoma", 16F);
+            this.label_predkosc_srednia.Location = new System.Drawing.Point(118, 145);
+            this.label_predkosc_srednia.Name = "label_predkosc_srednia";
+            this.label_predkosc_srednia.Size = new System.Drawing.Size(80, 31);
+            this.label_predkosc_srednia.TabIndex = 4;
+            this.label_predkosc_srednia.Text = "0";
+            this.label_predkosc_srednia.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
             // radioButton_predkosc_srednia
             // 

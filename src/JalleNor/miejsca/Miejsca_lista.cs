@@ -110,10 +110,10 @@ namespace JalleNor.miejsca
 				}
 				
 				
-				opis = opis + "\nOdległość: " + miejsce.odledlosc_string( miejsce.odleglosc );
+				opis = opis + "\nOdległość: " + miejsce.odleglosc_string( miejsce.odleglosc );
 				
 				// Only typ 1 shows a length.
-				if( miejsce.typ == 1 ) opis = opis + "\nDługość: " + miejsce.odledlosc_string( miejsce.dlugosc_w_metrach );
+				if( miejsce.typ == 1 ) opis = opis + "\nDługość: " + miejsce.odleglosc_string( miejsce.dlugosc_w_metrach );
 				
 				miejsce.widok_nazwa = nazwa;
 				miejsce.widok_opis_krotki = opis;

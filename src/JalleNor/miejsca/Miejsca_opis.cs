@@ -186,11 +186,11 @@ namespace JalleNor.miejsca
                 //informacje o długości wycieczki
                 if (miesce_wybrane.typ == 1)
                 {
-                    informacje += "<br><b>Długość:</b> " + miesce_wybrane.odledlosc_string(miesce_wybrane.dlugosc_w_metrach);
+                    informacje += "<br><b>Długość:</b> " + miesce_wybrane.odleglosc_string(miesce_wybrane.dlugosc_w_metrach);
                 }
 
                 //informacje o odległości od początku dotychczasowej wycieczki / miejsca do konkretnego miejsca
-                informacje += "<br><b>Odległość:</b> " + miesce_wybrane.odledlosc_string(miesce_wybrane.odleglosc);
+                informacje += "<br><b>Odległość:</b> " + miesce_wybrane.odleglosc_string(miesce_wybrane.odleglosc);
                 ret += "\n" + "<div style=\"margin-top: 5px;margin-bottom: 5px; padding: 5px; color: #222222; background-color:#fefefe;font-family: Calibri;font-size: medium; overflow:auto; border-style:solid solid solid solid; border-width: thin; border-color:#aaaaaa;\" >" +
                     informacje + "</div>";
 

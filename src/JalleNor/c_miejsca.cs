@@ -111,7 +111,7 @@ namespace JalleNor
         public bool czytaj_z_pliku()
         {
             // Stays true unless something fails, and true is returned as success.
-            bool error = true;
+            bool poprawnie = true;
             try
             {
                 // Cleared first so a reload replaces the places instead of appending, though a
@@ -149,18 +149,18 @@ namespace JalleNor
                 // GPX elements live in the root's default namespace, and every lookup below must
                 // be qualified with it or it matches nothing.
                 XNamespace ns = root.GetDefaultNamespace();
-                IEnumerable<XElement> doce;
-                doce = root.DescendantsAndSelf();
+                IEnumerable<XElement> elementy;
+                elementy = root.DescendantsAndSelf();
 
-                var doce_trk = doce.Descendants(ns + "trk");
+                var szlaki = elementy.Descendants(ns + "trk");
 
-                var doce_waypointy = doce.Descendants(ns + "wpt");
+                var waypointy = elementy.Descendants(ns + "wpt");
 
                 c_miejsce m;
 
                 // Each waypoint is parsed on its own, so one bad entry is skipped and marks the
                 // read as failed while the rest still load.
-                foreach (var o in doce_waypointy)
+                foreach (var o in waypointy)
                 {
                     try
                     {
@@ -231,16 +231,15 @@ namespace JalleNor
 
                         miejsca_lista.Add(m);
                     }
-                    catch (Exception e2)
+                    catch
                     {
-                        string dane_b = e2.Message.ToString() ?? "";
-                        error = false;
+                        poprawnie = false;
                     }
                 }
 
                 // Trails get no lat or lon of their own; their distance comes from the track
                 // points below.
-                foreach (var p in doce_trk)
+                foreach (var p in szlaki)
                 {
                     try
                     {
@@ -314,10 +313,10 @@ namespace JalleNor
 
                         // Points from all segments go into one list, so gaps between segments are
                         // not kept.
-                        var dl = p.Descendants(ns + "trkseg");
-                        var punkt = dl.Descendants(ns + "trkpt");
+                        var segmenty = p.Descendants(ns + "trkseg");
+                        var punkty = segmenty.Descendants(ns + "trkpt");
 
-                        foreach (var punkt_o in punkt)
+                        foreach (var punkt_o in punkty)
                         {
                             try
                             {
@@ -334,23 +333,22 @@ namespace JalleNor
 
                         miejsca_lista.Add(m);
                     }
-                    catch (Exception e2)
+                    catch
                     {
-                        string dane_b = e2.Message.ToString() ?? "";
-                        error = false;
+                        poprawnie = false;
                     }
                 }
             }
             catch
             {
                 // Reached when the file cannot be read or the XML does not parse.
-                error = false;
+                poprawnie = false;
             }
 
             // An empty result counts as unavailable even when parsing succeeded.
             if (miejsca_lista.Count > 0)
             {
-                return error;
+                return poprawnie;
             }
             else
             {
@@ -380,12 +378,10 @@ namespace JalleNor
         /// </summary>
         public void sortuj_po_odleglosci(List<c_miejsce> lista_zrodlowa)
         {
-            List<c_miejsce> lista = lista_zrodlowa;
-
             licz_odleglosci();
 
             miejsca_lista_sortowana = new List<c_miejsce>();
-            foreach(c_miejsce m in lista)
+            foreach(c_miejsce m in lista_zrodlowa)
             {
                 miejsca_lista_sortowana.Add(m);
             }
@@ -416,11 +412,8 @@ namespace JalleNor
         
         public void sortuj_po_nazwie(List<c_miejsce> lista_zrodlowa)
         {
-            List<c_miejsce> lista = lista_zrodlowa;
-
-
             miejsca_lista_sortowana = new List<c_miejsce>();
-            foreach (c_miejsce m in lista)
+            foreach (c_miejsce m in lista_zrodlowa)
             {
                 miejsca_lista_sortowana.Add(m);
             }

@@ -11,7 +11,7 @@ namespace JalleNor
         //------------------------------------------------------------------------------
         // dane
         //------------------------------------------------------------------------------
-        private c_miejsca miejca;
+        private c_miejsca miejsca;
         // typ danych
         // 0 - waypoint
         // 1 - sciezka
@@ -73,9 +73,9 @@ namespace JalleNor
         //------------------------------------------------------------------------------
         //konstruktor
         //------------------------------------------------------------------------------
-        public c_miejsce(c_miejsca miej)
+        public c_miejsce(c_miejsca miejsca)
         {
-            this.miejca = miej;
+            this.miejsca = miejsca;
         }
 
         public void licz_odleglosc(double szer, double dl)
@@ -103,7 +103,7 @@ namespace JalleNor
         //---------------------------------------------------
         //obliczanie odleglosci miedzy punktami
         //---------------------------------------------------
-        public int licz_odleglosc_punt_punkt(double szer1, double dl1, double szer2, double dl2)
+        public int licz_odleglosc_punkt_punkt(double szer1, double dl1, double szer2, double dl2)
         {
             double R = 6371; // km
             double dLat = toRadians(szer2 - szer1);
@@ -121,7 +121,7 @@ namespace JalleNor
 
         public void licz_odleglosc_miejsce(double szer, double dl)
         {
-            this.odleglosc = licz_odleglosc_punt_punkt(szer, dl, this.szerokosc, this.dlugosc);
+            this.odleglosc = licz_odleglosc_punkt_punkt(szer, dl, this.szerokosc, this.dlugosc);
         }
 
         //---------------------------------------------------
@@ -138,7 +138,7 @@ namespace JalleNor
                 double szer_sz = this.l_szer[i];
                 double dl_sz = this.l_dl[i];
 
-                int d = this.licz_odleglosc_punt_punkt(szer_sz, dl_sz, szer, dl);
+                int d = this.licz_odleglosc_punkt_punkt(szer_sz, dl_sz, szer, dl);
                 if (d < this.odleglosc)
                 {
                     this.odleglosc = d;
@@ -155,7 +155,7 @@ namespace JalleNor
             bool bl = true;
             try
             {
-                string path = this.miejca.katalog + this.plik_trasy;
+                string path = this.miejsca.katalog + this.plik_trasy;
                 if (this.trasa == null)
                 {
                     this.trasa = new MapViewer.sciezka();

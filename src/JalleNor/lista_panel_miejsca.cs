@@ -51,13 +51,13 @@ namespace JalleNor
         {
         }
 
-        public void addItem(string nazwa_mapy, string opis, string opis2, bool box_widocznosc, bool box_zaznaczenie, int index)
+        public void addItem(string nazwa, string opis, string opis2, bool box_widocznosc, bool box_zaznaczenie, int index)
         {
             int px = -1;
             // This is a provisional 37 px step, so the third row is at 74. Rows auto-size, so call
             // ustaw_wysokosc after adding rows to restack them by real height.
             int py = (liczba_pozycji) * 37;
-            c_pozycja nowa = new c_pozycja(liczba_pozycji, index, nazwa_mapy, opis, opis2, box_widocznosc, box_zaznaczenie, px, py, this);
+            c_pozycja nowa = new c_pozycja(liczba_pozycji, index, nazwa, opis, opis2, box_widocznosc, box_zaznaczenie, px, py, this);
             this.Controls.Add(nowa);
             pozycje.Add(nowa);
             liczba_pozycji++;
@@ -103,8 +103,8 @@ namespace JalleNor
         public void ustaw_elementy()
         {
             foreach(c_pozycja item in pozycje) {
-                item.l_opis.Location = new Point(10, item.l_nazwa_mapy.Height + 7);
-                item.l_opis2.Location = new Point(10, item.l_nazwa_mapy.Height + 5 + item.l_opis.Height + 4);
+                item.l_opis.Location = new Point(10, item.l_nazwa.Height + 7);
+                item.l_opis2.Location = new Point(10, item.l_nazwa.Height + 5 + item.l_opis.Height + 4);
             }
             // Pending messages are processed here, so click handlers may run during this call.
             System.Windows.Forms.Application.DoEvents();
@@ -137,12 +137,12 @@ namespace JalleNor
             public int numer;
             public int index;
             private lista_panel_miejsca parent;
-            public Label l_nazwa_mapy;
+            public Label l_nazwa;
             public Label l_opis;
             public Label l_opis2;
             public CheckBox checkBox_zaznacz;
 
-            public c_pozycja(int num, int ind, string nazwa_mapy, string opis, string opis2, bool box_widocznosc, bool box_zaznaczenie, int px, int py, lista_panel_miejsca parent)
+            public c_pozycja(int num, int ind, string nazwa, string opis, string opis2, bool box_widocznosc, bool box_zaznaczenie, int px, int py, lista_panel_miejsca parent)
             {
                 this.numer = num;
                 this.index = ind;
@@ -161,24 +161,24 @@ namespace JalleNor
                 this.AutoSize = true;
 
 
-                l_nazwa_mapy = new Label();
-                this.Controls.Add(l_nazwa_mapy);
-                l_nazwa_mapy.Size = new Size(380, 0);
+                l_nazwa = new Label();
+                this.Controls.Add(l_nazwa);
+                l_nazwa.Size = new Size(380, 0);
                 // A zero maximum height means no height limit, so the text wraps at 380 px and the
                 // label grows downward.
-                l_nazwa_mapy.MaximumSize = new Size(380, 0);
-                l_nazwa_mapy.AutoSize = true;
-                l_nazwa_mapy.Text = nazwa_mapy;
-                l_nazwa_mapy.Font = new System.Drawing.Font("Arial", 9, FontStyle.Bold);
-                l_nazwa_mapy.ForeColor = Color.Black;
-                l_nazwa_mapy.Location = new Point(10, 5);
-                l_nazwa_mapy.Visible = true;
+                l_nazwa.MaximumSize = new Size(380, 0);
+                l_nazwa.AutoSize = true;
+                l_nazwa.Text = nazwa;
+                l_nazwa.Font = new System.Drawing.Font("Arial", 9, FontStyle.Bold);
+                l_nazwa.ForeColor = Color.Black;
+                l_nazwa.Location = new Point(10, 5);
+                l_nazwa.Visible = true;
                 // Every child forwards Click and DoubleClick, so a click anywhere on the row
                 // selects it.
-                l_nazwa_mapy.Click += new System.EventHandler(this.c_pozycja_Click);
-                l_nazwa_mapy.MouseWheel += new MouseEventHandler(pozycja_MouseWheel);
-                l_nazwa_mapy.DoubleClick += new EventHandler(c_pozycja_DoubleClick);
-                l_nazwa_mapy.Margin = new Padding(0, 0, 0, 5);
+                l_nazwa.Click += new System.EventHandler(this.c_pozycja_Click);
+                l_nazwa.MouseWheel += new MouseEventHandler(pozycja_MouseWheel);
+                l_nazwa.DoubleClick += new EventHandler(c_pozycja_DoubleClick);
+                l_nazwa.Margin = new Padding(0, 0, 0, 5);
 
                 l_opis = new Label();
                 this.Controls.Add(l_opis);

@@ -255,7 +255,7 @@ namespace JalleNor.miejsca
                 this.wypelnij_liste_na_nowo();
                 this.Close();
             }
-            catch (Exception ee) { string ww = ee.Message.ToString(); ww = ww ?? ""; }
+            catch { }
         }
 
         private void button_wyszukaj_nazwa_Click(object sender, EventArgs e)
@@ -282,7 +282,7 @@ namespace JalleNor.miejsca
 
 
             }
-            catch (Exception ee) { string ww = ee.Message.ToString(); ww = ww ?? ""; }
+            catch { }
         }
 
         #region Windows Form Designer generated code

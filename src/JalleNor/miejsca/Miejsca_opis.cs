@@ -13,7 +13,7 @@ namespace JalleNor.miejsca
         c_miejsca miejsca;
         string katalog = "";
         string plik_zaladowany = "";
-        c_miejsce miesce_wybrane;
+        c_miejsce miejsce_wybrane;
 
 
         /// <summary>
@@ -43,8 +43,8 @@ namespace JalleNor.miejsca
 
         void zaladuj_widok_opisu()
         {
-            miesce_wybrane = miejsca.wybrane_miejsce;
-            if (miesce_wybrane == null)
+            miejsce_wybrane = miejsca.wybrane_miejsce;
+            if (miejsce_wybrane == null)
             {
                 Close();
             }
@@ -53,18 +53,15 @@ namespace JalleNor.miejsca
 
             try
             {
-                plik_zaladowany = (katalog + miesce_wybrane.plik_opisu).Replace(".kmo",".html");
                 plik_zaladowany = czytaj_plik_opisu(katalog);
                 plik_zaladowany = plik_zaladowany.Replace("/", "\\");
                 string katalog_opisu = plik_zaladowany.Substring(0, plik_zaladowany.LastIndexOf("\\"));
                 string nazwa_pliku = plik_zaladowany.Substring(plik_zaladowany.LastIndexOf("\\")+1, plik_zaladowany.Length - plik_zaladowany.LastIndexOf("\\") - 1);
                 Browser.Navigate(plik_zaladowany);
-                this.Text = miesce_wybrane.widok_nazwa;
+                this.Text = miejsce_wybrane.widok_nazwa;
             }
-            catch (Exception ex)
+            catch
             {
-                string se = ex.Message.ToString();
-                se = se ?? "";
             }
 
             
@@ -77,7 +74,7 @@ namespace JalleNor.miejsca
             {
 
                 string tresc = "";
-                string plik_opis_kmo = katalog + miesce_wybrane.plik_opisu;
+                string plik_opis_kmo = katalog + miejsce_wybrane.plik_opisu;
                 System.IO.FileStream streamOdczyt = new System.IO.FileStream(plik_opis_kmo, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 byte[] btr = new byte[streamOdczyt.Length];
                 streamOdczyt.Read(btr, 0, btr.Length);
@@ -85,15 +82,15 @@ namespace JalleNor.miejsca
 
                 byte[] y = new byte[btr.Length];
                 int i = 0;
-                foreach (byte b in (btr))
+                foreach (byte b in btr)
                 {
                     if (i % 2 == 0)
                     {
-                        y[i + 1] = (byte)b;
+                        y[i + 1] = b;
                     }
                     else
                     {
-                        y[i - 1] = (byte)b;
+                        y[i - 1] = b;
                     }
                     i++;
                 }
@@ -105,10 +102,8 @@ namespace JalleNor.miejsca
                 plik_html = plik_opis_kmo.Replace(".kmo", ".html");
                 System.IO.File.WriteAllText(plik_html, tresc, System.Text.Encoding.Unicode);
             }
-            catch (Exception ex) 
+            catch
             {
-                string se = ex.Message.ToString();
-                se = se ?? "";
                 plik_html = "";
             }
 
@@ -130,7 +125,7 @@ namespace JalleNor.miejsca
 
                 //określenie rodzaj
                 string rodzaj = "";
-                if (miesce_wybrane.typ == 0)
+                if (miejsce_wybrane.typ == 0)
                 {
                     rodzaj = "Miejsce: ";
                 }
@@ -139,11 +134,11 @@ namespace JalleNor.miejsca
                     rodzaj = "Wycieczka: ";
                 }
 
-                ret += "\n"+"<div style=\"margin-top: 8px;margin-bottom: 0px; padding: 5px; color: #efefef; background-color:#003f6f;font-family: Calibri ;overflow:auto; text-align: center; font-size: large; \" " + "><b>" + rodzaj + koduj_html(miesce_wybrane.nazwa) + "</b></div>";
+                ret += "\n"+"<div style=\"margin-top: 8px;margin-bottom: 0px; padding: 5px; color: #efefef; background-color:#003f6f;font-family: Calibri ;overflow:auto; text-align: center; font-size: large; \" " + "><b>" + rodzaj + koduj_html(miejsce_wybrane.nazwa) + "</b></div>";
 
                 //załadowanie obrazków
                 string nazwa_obrazka = "";
-                foreach (string tekst in miesce_wybrane.obrazki)
+                foreach (string tekst in miejsce_wybrane.obrazki)
                 {
                     nazwa_obrazka = tekst.Substring(tekst.LastIndexOf("\\") + 1, tekst.Length - tekst.LastIndexOf("\\") - 1);
                     ret += "\n" + "<div style=\"margin_top: 5px; background-color:#ededed;font-family: Calibri ; padding-left: 5px; padding-right: 5px; padding-top:3px; padding-bottom:3px\" >";
@@ -156,13 +151,13 @@ namespace JalleNor.miejsca
 
                 string informacje="";
                 informacje = informacje ?? "";
-                if (miesce_wybrane.typ == 0)
+                if (miejsce_wybrane.typ == 0)
                 {
-                    informacje +=   "<b>Rodzaj:</b> " + koduj_html(miejsca.rodzaje[miesce_wybrane.rodzaj]);
-                    if (miesce_wybrane.podrodzaj.Count > 0)
+                    informacje +=   "<b>Rodzaj:</b> " + koduj_html(miejsca.rodzaje[miejsce_wybrane.rodzaj]);
+                    if (miejsce_wybrane.podrodzaj.Count > 0)
                     {
                         informacje += " (";
-                        foreach (string s in miesce_wybrane.podrodzaj)
+                        foreach (string s in miejsce_wybrane.podrodzaj)
                         {
                             informacje += koduj_html(s) + ", ";
                         }
@@ -172,10 +167,10 @@ namespace JalleNor.miejsca
                 //informacje / dla trasy
                 else 
                 {
-                    if (miesce_wybrane.podrodzaj.Count > 1)
+                    if (miejsce_wybrane.podrodzaj.Count > 1)
                     {
                         informacje += "<b>Rodzaj:</b> ";
-                        foreach (string s in miesce_wybrane.podrodzaj)
+                        foreach (string s in miejsce_wybrane.podrodzaj)
                         {
                             informacje += koduj_html(s) + ", ";
                         }
@@ -184,13 +179,13 @@ namespace JalleNor.miejsca
                 }
 
                 //informacje o długości wycieczki
-                if (miesce_wybrane.typ == 1)
+                if (miejsce_wybrane.typ == 1)
                 {
-                    informacje += "<br><b>Długość:</b> " + miesce_wybrane.odleglosc_string(miesce_wybrane.dlugosc_w_metrach);
+                    informacje += "<br><b>Długość:</b> " + miejsce_wybrane.odleglosc_string(miejsce_wybrane.dlugosc_w_metrach);
                 }
 
                 //informacje o odległości od początku dotychczasowej wycieczki / miejsca do konkretnego miejsca
-                informacje += "<br><b>Odległość:</b> " + miesce_wybrane.odleglosc_string(miesce_wybrane.odleglosc);
+                informacje += "<br><b>Odległość:</b> " + miejsce_wybrane.odleglosc_string(miejsce_wybrane.odleglosc);
                 ret += "\n" + "<div style=\"margin-top: 5px;margin-bottom: 5px; padding: 5px; color: #222222; background-color:#fefefe;font-family: Calibri;font-size: medium; overflow:auto; border-style:solid solid solid solid; border-width: thin; border-color:#aaaaaa;\" >" +
                     informacje + "</div>";
 
@@ -214,22 +209,22 @@ namespace JalleNor.miejsca
             return WebUtility.HtmlEncode(tekst).Replace("'", "&#39;");
         }
 
-        void zaladaj_nastepny_prawa()
+        void zaladuj_nastepny_prawa()
         {
 
             int n = 0;
-            bool flag = false;
-            //szukam miejsca w dotychczasow¹ tras¹/miejsc¹
+            bool znaleziony = false;
+            //szukam miejsca w dotychczasową trasą/miejscą
             for (int i = 0; i < miejsca.miejsca_lista_sortowana.Count; i++)
             {
-                if (miejsca.miejsca_lista_sortowana[n].Equals(miesce_wybrane))
+                if (miejsca.miejsca_lista_sortowana[n].Equals(miejsce_wybrane))
                 {
-                    flag = true;
+                    znaleziony = true;
                     break;
             }
                 n++;
             }
-            if (flag)
+            if (znaleziony)
             {
                 if (n < (miejsca.miejsca_lista_sortowana.Count - 1))
                 {
@@ -240,22 +235,22 @@ namespace JalleNor.miejsca
             }
         }
 
-        void zaladaj_nastepny_lewa()
+        void zaladuj_nastepny_lewa()
         {
 
             int n = 0;
-            bool flag = false;
-            //szukam miejsca w dotychczasow¹ tras¹/miejsc¹
+            bool znaleziony = false;
+            //szukam miejsca w dotychczasową trasą/miejscą
             for (int i = 0; i < miejsca.miejsca_lista_sortowana.Count; i++)
             {
-                if (miejsca.miejsca_lista_sortowana[n].Equals(miesce_wybrane))
+                if (miejsca.miejsca_lista_sortowana[n].Equals(miejsce_wybrane))
                 {
-                    flag = true;
+                    znaleziony = true;
                     break;
                 }
                 n++;
             }
-            if (flag)
+            if (znaleziony)
             {
                 if (n > 0)
                 {
@@ -270,18 +265,18 @@ namespace JalleNor.miejsca
         {
 
             int n = 0;
-            bool flag = false;
-            //szukam miejsca w dotychczasow¹ tras¹/miejsc¹
+            bool znaleziony = false;
+            //szukam miejsca w dotychczasową trasą/miejscą
             for (int i = 0; i < miejsca.miejsca_lista_sortowana.Count; i++)
             {
-                if (miejsca.miejsca_lista_sortowana[n].Equals(miesce_wybrane))
+                if (miejsca.miejsca_lista_sortowana[n].Equals(miejsce_wybrane))
                 {
-                    flag = true;
+                    znaleziony = true;
                     break;
                 }
                 n++;
             }
-            if (flag && n == (miejsca.miejsca_lista_sortowana.Count - 1))
+            if (znaleziony && n == (miejsca.miejsca_lista_sortowana.Count - 1))
             {
                 button_StrzalkaPrawa.Visible = false;
             }
@@ -290,7 +285,7 @@ namespace JalleNor.miejsca
                 button_StrzalkaPrawa.Visible = true;
             }
 
-            if (flag && n == 0)
+            if (znaleziony && n == 0)
             {
                 button_StrzalkaLewa.Visible = false;
             }
@@ -301,7 +296,7 @@ namespace JalleNor.miejsca
 
             
             {
-                if (miesce_wybrane.typ == 0)
+                if (miejsce_wybrane.typ == 0)
                 {
                     buttonNawiguj.Visible = false;
                 }
@@ -317,7 +312,7 @@ namespace JalleNor.miejsca
         {
             int odstep = 41;
             int odstep2 = 0;
-            if(miesce_wybrane.typ == 1)
+            if(miejsce_wybrane.typ == 1)
             {
                 odstep2 = ((this.Width -2*odstep - buttonNawiguj.Width -button_pokaz.Width)/3);
                 button_pokaz.Location = new Point(odstep + odstep2, button_pokaz.Location.Y);
@@ -333,18 +328,18 @@ namespace JalleNor.miejsca
         {
             // Pod Mono skalowanie czcionki zmienia rozmiar okna już w InitializeComponent, zanim
             // miejsce zostanie wybrane; położenie ustawia wtedy Miejsca_opis_Shown.
-            if (miesce_wybrane != null)
+            if (miejsce_wybrane != null)
                 ustaw_pozycje();
         }
 
         private void button_StrzalkaLewa_Click(object sender, EventArgs e)
         {
-            zaladaj_nastepny_lewa();
+            zaladuj_nastepny_lewa();
         }
 
         private void button_StrzalkaPrawa_Click(object sender, EventArgs e)
         {
-            zaladaj_nastepny_prawa();
+            zaladuj_nastepny_prawa();
         }
 
         private void button_pokaz_Click(object sender, EventArgs e)
@@ -365,7 +360,7 @@ namespace JalleNor.miejsca
         private void buttonNawiguj_Click(object sender, EventArgs e)
         {
             //nie ma trasy bez punktów
-            if (miesce_wybrane.l_szer.Count > 0)
+            if (miejsce_wybrane.l_szer.Count > 0)
             {
                 DialogResult odpowiedz =  System.Windows.Forms.MessageBox.Show("Po zatwierdzeniu wycieczka stanie się trasą.\nBędzie możliwe korzystanie z opcji menu Trasy.", "Nawiguj po trasie", MessageBoxButtons.YesNo);
                 if (odpowiedz == DialogResult.Yes)

@@ -47,7 +47,7 @@ namespace MapViewer
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resourc_manager = new System.ComponentModel.ComponentResourceManager(typeof(nowy_waypoint));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(nowy_waypoint));
             this.mainMenu1 = new System.Windows.Forms.MainMenu(this.components);
             this.label1 = new System.Windows.Forms.Label();
             this.textBox_nazwa = new System.Windows.Forms.TextBox();
@@ -165,7 +165,7 @@ namespace MapViewer
             this.Controls.Add(this.button_anuluj);
             this.Controls.Add(this.button_utworz);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
-            this.Icon = ((System.Drawing.Icon)(resourc_manager.GetObject("$this.Icon")));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.Menu = this.mainMenu1;
             this.MinimizeBox = false;

@@ -18,7 +18,7 @@ namespace MapViewer
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(okno_glowne));
             this.mainMenu1 = new System.Windows.Forms.MainMenu(this.components);
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.menuItem_mapa = new System.Windows.Forms.MenuItem();
             this.menuItem_wczytaj_mape = new System.Windows.Forms.MenuItem();
             this.menuItem_pobierz_mape = new System.Windows.Forms.MenuItem();
             this.menuItem_skasuj_mape = new System.Windows.Forms.MenuItem();
@@ -28,14 +28,14 @@ namespace MapViewer
             this.menuItem_trasa = new System.Windows.Forms.MenuItem();
             this.menuItem_trasa_nowa = new System.Windows.Forms.MenuItem();
             this.menuItem_trasa_edytuj = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.menuItem_komputer_trasy = new System.Windows.Forms.MenuItem();
             this.menuItem_trasa_otworz = new System.Windows.Forms.MenuItem();
             this.menuItem_trasa_zapisz = new System.Windows.Forms.MenuItem();
             this.menuItem_zakoncz_wyswietlanie_trasy = new System.Windows.Forms.MenuItem();
             this.menuItem_sciezki = new System.Windows.Forms.MenuItem();
             this.menuItem_wlacz_zapis = new System.Windows.Forms.MenuItem();
             this.menuItem_nowa_sciezka_usun = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.menuItem_komputer_sladu = new System.Windows.Forms.MenuItem();
             this.menuItem_otworz_usun_plik_sciezki = new System.Windows.Forms.MenuItem();
             this.menuItem_zapisz_sciezke_do_pliku = new System.Windows.Forms.MenuItem();
             this.menuItem_zakoncz_wyswietlanie_sladu = new System.Windows.Forms.MenuItem();
@@ -45,7 +45,7 @@ namespace MapViewer
             this.menuItem_otworz_z_pliku = new System.Windows.Forms.MenuItem();
             this.menuItem_zapisz_do_pliku = new System.Windows.Forms.MenuItem();
             this.menuItem_zakoncz_wyswietlanie_punktow = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
+            this.menuItem_gps = new System.Windows.Forms.MenuItem();
             this.menuItem_GPS_Start = new System.Windows.Forms.MenuItem();
             this.pokaz_okno_gps = new System.Windows.Forms.MenuItem();
             this.menuItem_ustawienia = new System.Windows.Forms.MenuItem();
@@ -121,25 +121,25 @@ namespace MapViewer
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem1,
+            this.menuItem_mapa,
             this.menuItem_trasa,
             this.menuItem_sciezki,
             this.menuItem_waypoint,
-            this.menuItem4,
+            this.menuItem_gps,
             this.menuItem_Wymiana_danych,
             this.menuItem_menu_pomoc});
             // 
-            // menuItem1
+            // menuItem_mapa
             // 
-            this.menuItem1.Index = 0;
-            this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuItem_mapa.Index = 0;
+            this.menuItem_mapa.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuItem_wczytaj_mape,
             this.menuItem_pobierz_mape,
             this.menuItem_skasuj_mape,
             this.menuItem7,
             this.menuItem_opcje,
             this.menuItem_zakoncz});
-            this.menuItem1.Text = "Mapa";
+            this.menuItem_mapa.Text = "Mapa";
             // 
             // menuItem_wczytaj_mape
             // 
@@ -183,7 +183,7 @@ namespace MapViewer
             this.menuItem_trasa.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuItem_trasa_nowa,
             this.menuItem_trasa_edytuj,
-            this.menuItem2,
+            this.menuItem_komputer_trasy,
             this.menuItem_trasa_otworz,
             this.menuItem_trasa_zapisz,
             this.menuItem_zakoncz_wyswietlanie_trasy});
@@ -201,11 +201,11 @@ namespace MapViewer
             this.menuItem_trasa_edytuj.Text = "Edytuj";
             this.menuItem_trasa_edytuj.Click += new System.EventHandler(this.menuItem_trasa_edytuj_Click);
             // 
-            // menuItem2
+            // menuItem_komputer_trasy
             // 
-            this.menuItem2.Index = 2;
-            this.menuItem2.Text = "Komputer";
-            this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+            this.menuItem_komputer_trasy.Index = 2;
+            this.menuItem_komputer_trasy.Text = "Komputer";
+            this.menuItem_komputer_trasy.Click += new System.EventHandler(this.menuItem_komputer_trasy_Click);
             // 
             // menuItem_trasa_otworz
             // 
@@ -232,7 +232,7 @@ namespace MapViewer
             this.menuItem_sciezki.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuItem_wlacz_zapis,
             this.menuItem_nowa_sciezka_usun,
-            this.menuItem3,
+            this.menuItem_komputer_sladu,
             this.menuItem_otworz_usun_plik_sciezki,
             this.menuItem_zapisz_sciezke_do_pliku,
             this.menuItem_zakoncz_wyswietlanie_sladu});
@@ -250,11 +250,11 @@ namespace MapViewer
             this.menuItem_nowa_sciezka_usun.Text = "Nowy ślad";
             this.menuItem_nowa_sciezka_usun.Click += new System.EventHandler(this.menuItem_nowa_sciezka_usun_Click);
             // 
-            // menuItem3
+            // menuItem_komputer_sladu
             // 
-            this.menuItem3.Index = 2;
-            this.menuItem3.Text = "Komputer";
-            this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+            this.menuItem_komputer_sladu.Index = 2;
+            this.menuItem_komputer_sladu.Text = "Komputer";
+            this.menuItem_komputer_sladu.Click += new System.EventHandler(this.menuItem_komputer_sladu_Click);
             // 
             // menuItem_otworz_usun_plik_sciezki
             // 
@@ -316,14 +316,14 @@ namespace MapViewer
             this.menuItem_zakoncz_wyswietlanie_punktow.Text = "Zakończ wyświetlanie punktów";
             this.menuItem_zakoncz_wyswietlanie_punktow.Click += new System.EventHandler(this.menuItem_zakoncz_wyswietlanie_punktow_Click);
             // 
-            // menuItem4
+            // menuItem_gps
             // 
-            this.menuItem4.Index = 4;
-            this.menuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuItem_gps.Index = 4;
+            this.menuItem_gps.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
             this.menuItem_GPS_Start,
             this.pokaz_okno_gps,
             this.menuItem_ustawienia});
-            this.menuItem4.Text = "GPS";
+            this.menuItem_gps.Text = "GPS";
             // 
             // menuItem_GPS_Start
             // 

@@ -16,11 +16,11 @@ namespace MapViewer
         private MainMenu mainMenu1;
         private PictureBox pictureBox_obrazek;
 
-        private MenuItem menuItem1;
+        private MenuItem menuItem_mapa;
         private MenuItem menuItem_wczytaj_mape;
         public mapa_info wybrana_mapa;
         private Label procent_powiekszenia;
-        private MenuItem menuItem4;
+        private MenuItem menuItem_gps;
         private MenuItem pokaz_okno_gps;
         private MenuItem menuItem_ustawienia;
         private SerialPort serialPort;
@@ -63,8 +63,8 @@ namespace MapViewer
         private MenuItem menuItem_Wymiana_danych;
         private MenuItem menuItem_Import;
         private MenuItem menuItem_Eksport;
-        private MenuItem menuItem2;
-        private MenuItem menuItem3;
+        private MenuItem menuItem_komputer_trasy;
+        private MenuItem menuItem_komputer_sladu;
         /// <summary>
         /// Fully qualified, though it is the same type as timer_odczyt; both kinds of declaration
         /// mean the same thing.

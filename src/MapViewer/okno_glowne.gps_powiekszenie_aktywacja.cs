@@ -41,7 +41,7 @@ namespace MapViewer
                 menuItem_sciezki.Enabled = true;
                 menuItem_waypoint.Enabled = true;
                 toolStrip1.Enabled = true;
-                menuItem4.Enabled = true;
+                menuItem_gps.Enabled = true;
                 menuItem_trasa_nowa.Enabled = true;
                 menuItem_trasa_otworz.Enabled = true;
                 menuItem_trasa_zapisz.Enabled = true;
@@ -95,7 +95,7 @@ namespace MapViewer
                 menuItem_sciezki.Enabled = false;
                 menuItem_waypoint.Enabled = false;
                 toolStrip1.Enabled = false;
-                menuItem4.Enabled = false;
+                menuItem_gps.Enabled = false;
                 menuItem_trasa_nowa.Enabled = false;
                 menuItem_trasa_otworz.Enabled = false;
                 menuItem_trasa_zapisz.Enabled = false;
@@ -839,7 +839,7 @@ namespace MapViewer
             // Without a loaded map the identifier is taken as 0, so the default branch applies.
             switch (mapa != null ? mapa.identyfikator : 0u)
             {
-                // Maps with identifier 2 or 3 cap the window at 708x612 and disable menuItem4. Any
+                // Maps with identifier 2 or 3 cap the window at 708x612 and disable menuItem_gps. Any
                 // other identifier re-enables it.
                 case 2:
                     if (this.Height > 612)
@@ -868,7 +868,7 @@ namespace MapViewer
                         sprawdz_i_narysuj_waypointy();
                         sprawdz_i_narysuj_punkty_sciezki();
                     }
-                    menuItem4.Enabled = false;
+                    menuItem_gps.Enabled = false;
                     break;
 
                 case 3:
@@ -898,11 +898,11 @@ namespace MapViewer
                         sprawdz_i_narysuj_waypointy();
                         sprawdz_i_narysuj_punkty_sciezki();
                     }
-                    menuItem4.Enabled = false;
+                    menuItem_gps.Enabled = false;
                     break;
 
                 default:
-                    menuItem4.Enabled = true;
+                    menuItem_gps.Enabled = true;
                     break;
             }
         }
@@ -916,7 +916,7 @@ namespace MapViewer
         /// </summary>
         /// <param name="sender">Object that send event</param>
         /// <param name="e">Event parameters</param>
-        private void menuItem2_Click(object sender, EventArgs e)
+        private void menuItem_komputer_trasy_Click(object sender, EventArgs e)
         {
             komputer_trasy();
         }
@@ -939,7 +939,7 @@ namespace MapViewer
         /// </summary>
         /// <param name="sender">Object that send event</param>
         /// <param name="e">Event parameters</param>
-        private void menuItem3_Click(object sender, EventArgs e)
+        private void menuItem_komputer_sladu_Click(object sender, EventArgs e)
         {
             komputer_sladu();
         }

@@ -115,10 +115,10 @@ namespace MapViewer
 							// en-US parsing keeps a decimal point valid whatever the system
 							// locale.
 							CultureInfo ci=new CultureInfo("en-US");								
-							double m_sz_lew_gor=Convert.ToDouble(wezly[0].ChildNodes[3].InnerText, ci);
-							double m_sz_lew_dol=Convert.ToDouble(wezly[0].ChildNodes[4].InnerText, ci);
-							double m_sz_pr_gor=Convert.ToDouble(wezly[0].ChildNodes[5].InnerText, ci);
-							double m_sz_pr_dol=Convert.ToDouble(wezly[0].ChildNodes[6].InnerText, ci);
+							double m_szer_min=Convert.ToDouble(wezly[0].ChildNodes[3].InnerText, ci);
+							double m_dl_min=Convert.ToDouble(wezly[0].ChildNodes[4].InnerText, ci);
+							double m_szer_max=Convert.ToDouble(wezly[0].ChildNodes[5].InnerText, ci);
+							double m_dl_max=Convert.ToDouble(wezly[0].ChildNodes[6].InnerText, ci);
 							int m_rodzaj_mapy=Convert.ToInt32(wezly[0].ChildNodes[7].InnerText);						
 							string m_kalibracja_htm=wezly[0].ChildNodes[9].InnerText;
 							int m_skala=Convert.ToInt32(wezly[0].ChildNodes[10].InnerText);
@@ -130,8 +130,8 @@ namespace MapViewer
 								if(m_rodzaj_mapy==0||m_rodzaj_mapy==1)//tylko obrazy
 								{
 									this.znalezione_mapy[i]=new mapa_info(m_nazwa, m_plik_mapy, m_plik_kalibr, 
-										m_sz_lew_gor, m_sz_lew_dol, 
-										m_sz_pr_gor, m_sz_pr_dol, m_kalibracja_htm, m_skala);
+										m_szer_min, m_dl_min, 
+										m_szer_max, m_dl_max, m_kalibracja_htm, m_skala);
 									i++;
 								}
 							}

@@ -683,7 +683,7 @@ namespace MapViewer
                 menuItem_sciezki.Enabled = true;
                 menuItem_waypoint.Enabled = true;
                 toolStrip1.Enabled = true;
-                menuItem4.Enabled = true;
+                menuItem_gps.Enabled = true;
                 menuItem_trasa_nowa.Enabled = true;
                 menuItem_trasa_otworz.Enabled = true;
                 menuItem_trasa_zapisz.Enabled = true;

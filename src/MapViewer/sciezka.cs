@@ -50,7 +50,6 @@ namespace MapViewer
 		{
 			FileStream fileStream;
 			BinaryReader binaryReader;
-			int ilosc_punktow = 0;
 			
 			try
 			{
@@ -61,8 +60,6 @@ namespace MapViewer
 					
 					try
 					{
-						c_czas.czas_to_double( DateTime.Now );
-						
 						double dlugosc, szerokosc, czas_rejestracji;
 						bool widoczny;
 						double polozenieX, polozenieY;
@@ -95,8 +92,6 @@ namespace MapViewer
 							punkt.OffsetY = yOffset;
 							
 							punkty.Push( punkt );
-							
-							ilosc_punktow++;
 						}
 					}
 					catch

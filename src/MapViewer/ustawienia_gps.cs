@@ -70,19 +70,19 @@ namespace MapViewer
                 comboBox_porty.SelectedIndex = comboBox_porty.Items.Count - 1;
             }
 
-            bool czy_znalazl_readfile = false;
+            bool czy_znalazl_okres = false;
             for (int i = 0; i < comboBox_okres.Items.Count; i++)
             {
                 // okres_odczytu is in milliseconds and the list is in seconds. Integer division
                 // makes 5000 match "5", and 1500 becomes 1 and is saved back as 1000.
                 if ((Convert.ToInt32(comboBox_okres.Items[i].ToString())) == parent.okres_odczytu / 1000)
                 {
-                    czy_znalazl_readfile = true;
+                    czy_znalazl_okres = true;
                     comboBox_okres.SelectedIndex = i;
                     break;
                 }
             }
-            if (!czy_znalazl_readfile)
+            if (!czy_znalazl_okres)
             {
                 comboBox_okres.Items.Add(parent.okres_odczytu / 1000);
                 comboBox_okres.SelectedIndex = comboBox_okres.Items.Count - 1;
@@ -117,9 +117,9 @@ namespace MapViewer
                 object o_nazwa = comboBox_porty.SelectedItem;
                 parent.nazwa_portu = o_nazwa.ToString();
 
-                int readfile = Convert.ToInt32(comboBox_okres.SelectedItem.ToString());
+                int okres = Convert.ToInt32(comboBox_okres.SelectedItem.ToString());
 
-                parent.okres_odczytu = readfile * 1000;
+                parent.okres_odczytu = okres * 1000;
 
                 int predkosc = Convert.ToInt32(comboBox_predkosc.SelectedItem.ToString());
                 parent.predkosc_odczytu = predkosc;

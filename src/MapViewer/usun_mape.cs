@@ -112,40 +112,40 @@ namespace MapViewer
                     // list box index equals the array index.
                     this.znalezione_mapy = new mapa_info[znalezione_mapy.Length];
                     int l = 0;
-                    foreach (string nn in znalezione_mapy)
+                    foreach (string plik_kmd in znalezione_mapy)
                     {
                         // Any file with a missing node or unparsable number throws and is skipped.
                         try
                         {
                             // FileShare.ReadWrite lets a file be read while another process holds
                             // it open for writing.
-                            FileStream reader = new FileStream(nn, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+                            FileStream reader = new FileStream(plik_kmd, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                             XmlDocument dokument = new XmlDocument();
                             // External DTDs and entities are not fetched while loading.
                             dokument.XmlResolver = null;
                             using (reader) dokument.Load(reader);
-                            // Children are read by position: 0 name, 1 image, 2 world file, 3 to 6
-                            // xmin, ymax, xmax, ymin, 7 modification type, 9 project, 10 EPSG;
-                            // child 8 is not read. Image and world paths are relative to the .kmd
+                            // Children are read by position: 0 name, 1 image, 2 calibration file, 3 to 6
+                            // szer_min, dl_min, szer_max, dl_max, 7 type, 9 key, 10 scale;
+                            // child 8 is not read. Image and calibration paths are relative to the .kmd
                             // folder.
-                            XmlNodeList planszet = dokument.GetElementsByTagName("mapa");
-                            string nazwa_pliku_mapy = planszet[0].FirstChild.InnerText;
-                            string path_map = Path.GetDirectoryName(nn) + "\\" + planszet[0].ChildNodes[1].InnerText;
-                            string path_world = Path.GetDirectoryName(nn) + "\\" + planszet[0].ChildNodes[2].InnerText;
+                            XmlNodeList wezly = dokument.GetElementsByTagName("mapa");
+                            string nazwa_mapy = wezly[0].FirstChild.InnerText;
+                            string plik_mapy = Path.GetDirectoryName(plik_kmd) + "\\" + wezly[0].ChildNodes[1].InnerText;
+                            string plik_kalibracji = Path.GetDirectoryName(plik_kmd) + "\\" + wezly[0].ChildNodes[2].InnerText;
                             // en-US makes '.' the decimal separator whatever the user's locale.
                             CultureInfo MyCultureInfo = new CultureInfo("en-US");
-                            double xmin = Convert.ToDouble(planszet[0].ChildNodes[3].InnerText, MyCultureInfo);
-                            double ymax = Convert.ToDouble(planszet[0].ChildNodes[4].InnerText, MyCultureInfo);
-                            double xmax = Convert.ToDouble(planszet[0].ChildNodes[5].InnerText, MyCultureInfo);
-                            double ymin = Convert.ToDouble(planszet[0].ChildNodes[6].InnerText, MyCultureInfo);
-                            int typ_map_modyfication = Convert.ToInt32(planszet[0].ChildNodes[7].InnerText);
-                            string ktory_projekt = planszet[0].ChildNodes[9].InnerText;
-                            int epsg = Convert.ToInt32(planszet[0].ChildNodes[10].InnerText);
+                            double szer_min = Convert.ToDouble(wezly[0].ChildNodes[3].InnerText, MyCultureInfo);
+                            double dl_min = Convert.ToDouble(wezly[0].ChildNodes[4].InnerText, MyCultureInfo);
+                            double szer_max = Convert.ToDouble(wezly[0].ChildNodes[5].InnerText, MyCultureInfo);
+                            double dl_max = Convert.ToDouble(wezly[0].ChildNodes[6].InnerText, MyCultureInfo);
+                            int rodzaj_mapy = Convert.ToInt32(wezly[0].ChildNodes[7].InnerText);
+                            string ktory_projekt = wezly[0].ChildNodes[9].InnerText;
+                            int skala = Convert.ToInt32(wezly[0].ChildNodes[10].InnerText);
                             // A map is listed only when both referenced files exist and its type
                             // is 0 or 1.
-                            if (File.Exists(path_map) & File.Exists(path_world) & (typ_map_modyfication == 0 | typ_map_modyfication == 1))
+                            if (File.Exists(plik_mapy) & File.Exists(plik_kalibracji) & (rodzaj_mapy == 0 | rodzaj_mapy == 1))
                             {
-                                this.znalezione_mapy[l] = new mapa_info(nazwa_pliku_mapy, path_map, path_world, xmin, ymax, xmax, ymin, ktory_projekt, epsg);
+                                this.znalezione_mapy[l] = new mapa_info(nazwa_mapy, plik_mapy, plik_kalibracji, szer_min, dl_min, szer_max, dl_max, ktory_projekt, skala);
                                 l++;
                             }
                             reader.Close();

@@ -106,7 +106,7 @@ namespace MapViewer.gps
 
                 double wsp_min = wsp_st;
                 double wsp_st1 = wsp_st;
-                double blad_min = licz_blad__wsp_st();
+                double blad_min = licz_blad_wsp_st();
                 double blad_min1 = blad_min;
                 double blad = 0;
                 int wyj = 12;
@@ -117,7 +117,7 @@ namespace MapViewer.gps
 
                 // sprawdzam czy zmiana wsp_st w dobra strone
 
-                if (licz_blad__wsp_st() < blad_min)
+                if (licz_blad_wsp_st() < blad_min)
                 {
                     wsp_st = wsp_st1;
                     double b = blad_min1;
@@ -128,7 +128,7 @@ namespace MapViewer.gps
                     {
                         
                         wsp_st += 0.05;
-                        blad = licz_blad__wsp_st();
+                        blad = licz_blad_wsp_st();
                         if (blad < b) b = blad;
                         if (blad < blad_min) { blad_min = blad; wsp_min = wsp_st; }
                     }
@@ -138,7 +138,7 @@ namespace MapViewer.gps
                     for (; ((blad <= b) && (wyj > 0)); wyj--)
                     {
                         wsp_st -= 0.02;
-                        blad = licz_blad__wsp_st();
+                        blad = licz_blad_wsp_st();
                         if (blad < b) b = blad;
                         if (blad < blad_min) { blad_min = blad; wsp_min = wsp_st; }
                     }
@@ -147,7 +147,7 @@ namespace MapViewer.gps
                     for (; ((blad <= b) && (wyj > 0)); wyj--)
                     {
                         wsp_st += 0.005;
-                        blad = licz_blad__wsp_st();
+                        blad = licz_blad_wsp_st();
                         if (blad < b) b = blad;
                         if (blad < blad_min) { blad_min = blad; wsp_min = wsp_st; }
                     }
@@ -159,7 +159,7 @@ namespace MapViewer.gps
                     for (; ((blad <= b) && (wyj > 0)) ; wyj--)
                     {
                         wsp_st -= 0.05;
-                        blad = licz_blad__wsp_st();
+                        blad = licz_blad_wsp_st();
                         if (blad < b) b = blad;
                         if (blad < blad_min) { blad_min = blad; wsp_min = wsp_st; }
                     }
@@ -169,7 +169,7 @@ namespace MapViewer.gps
                     for (; ((blad <= b) && (wyj > 0)) ; wyj--)
                     {
                         wsp_st += 0.02;
-                        blad = licz_blad__wsp_st();
+                        blad = licz_blad_wsp_st();
                         if (blad < b) b = blad;
                         if (blad < blad_min) { blad_min = blad; wsp_min = wsp_st; }
                     }
@@ -178,7 +178,7 @@ namespace MapViewer.gps
                     for (; ((blad <= b) && (wyj > 0)) ; wyj--)
                     {
                         wsp_st -= 0.005;
-                        blad = licz_blad__wsp_st();
+                        blad = licz_blad_wsp_st();
                         if (blad < b) b = blad;
                         if (blad < blad_min) { blad_min = blad; wsp_min = wsp_st; }
                     }
@@ -198,10 +198,10 @@ namespace MapViewer.gps
 
 
         /// <summary>
-        /// licz_blad__wsp_st
+        /// licz_blad_wsp_st
         /// </summary>
         /// <returns></returns>
-        public double licz_blad__wsp_st()
+        public double licz_blad_wsp_st()
         {
             c_kalibracja kalibracja = new c_kalibracja();
 
@@ -261,7 +261,7 @@ namespace MapViewer.gps
             }
             double blad = 0; for (i = 0; i < liczba_punktow; i++) blad += c[i, 0]; blad /= liczba_punktow;
             return blad;
-        }       // koniec procedury licz_blad__wsp_st
+        }       // koniec procedury licz_blad_wsp_st
         /// <summary>
         /// Funkcja przelicza odległosć między dwoma punktami wyrażoną we współrzędnych fizycznych (szerokosć i dlugosć) na metry
         /// </summary>
@@ -685,7 +685,7 @@ namespace MapViewer.gps
 
             // It stops at the first entry not below miejsce, or after the last one, then steps
             // back one. If miejsce is 0 or less, i becomes -1 and the index is out of range.
-            for (i = 0; (i < 24) && (miejsce > t_skali[i]); i++) ;
+            for (i = 0; (i < t_skali.Length) && (miejsce > t_skali[i]); i++) ;
             i--;
             skala = t_skali[i];
             miejsce_skali = t_skali[i] * wsp;
@@ -811,7 +811,7 @@ namespace MapViewer.gps
         {
             double[] odl = new double[liczba_punktow];
             int i, j;
-            int trafil_we_wrzynt = 0;
+            int najblizszy = 0;
             p0 = -1;
             p1 = 0;
             for (i = 0; i < liczba_punktow; i++)
@@ -832,14 +832,14 @@ namespace MapViewer.gps
                         if ((s < mini) && (s >= mini_p) && (i != p0))
                         {
                             mini = s;
-                            trafil_we_wrzynt = i;
+                            najblizszy = i;
                         }
                     }
                     mini_p = mini;
                     if (j == 0)
-                        p0 = trafil_we_wrzynt;
+                        p0 = najblizszy;
                     else
-                        p1 = trafil_we_wrzynt;
+                        p1 = najblizszy;
                 }
 
             }

@@ -27,11 +27,6 @@ namespace MapViewer
         private StatusBar statusBar;
         private MenuItem menuItem_opcje;
         private MenuItem menuItem_zakoncz;
-        /// <summary>
-        /// With only System.Windows.Forms imported, Timer here is the same
-        /// System.Windows.Forms.Timer written out in full below, so its Tick events run on the UI
-        /// thread.
-        /// </summary>
         public Timer timer_odczyt;
         private MenuItem menuItem_waypoint;
         private MenuItem menuItem_nowy_waypoint;
@@ -65,10 +60,6 @@ namespace MapViewer
         private MenuItem menuItem_Eksport;
         private MenuItem menuItem_komputer_trasy;
         private MenuItem menuItem_komputer_sladu;
-        /// <summary>
-        /// Fully qualified, though it is the same type as timer_odczyt; both kinds of declaration
-        /// mean the same thing.
-        /// </summary>
         private System.Windows.Forms.Timer timer_brak_aktywacji;
         private System.Windows.Forms.Timer timer_load;
         private MenuItem menuItem_pobierz_mape;
@@ -149,9 +140,6 @@ namespace MapViewer
         private int oldY;
         private int startX;
         private int startY;
-        /// <summary>
-        /// Starts false and is public, so code outside this class can read or reset it.
-        /// </summary>
         public bool pierwszy_nieprawidlowy_odczyt = false;
         public int rodzaj_stopni = 0;
         public info_gps okno_info_gps;
@@ -184,10 +172,6 @@ namespace MapViewer
         public int licznik_atywacji = 0;
         public JalleNor.c_miejsca miejsca;
 
-        /// <summary>
-        /// Fully qualified although System.Device.Location is already imported; the short name
-        /// GeoCoordinateWatcher would resolve to the same type.
-        /// </summary>
         private System.Device.Location.GeoCoordinateWatcher watcher;
 
         /// <summary>

@@ -458,8 +458,7 @@ namespace MapViewer
                     // Panning is allowed again once GPS no longer drives the view.
                     przesuwanie_dozwolone = true;
                     gps_wlaczony = false;
-                    // The map is redrawn only when both a map and a selection exist. & evaluates
-                    // both sides here, which is harmless since neither side has effects.
+                    // The map is redrawn only when both a map and a selection exist.
                     if (mapa != null & wybrana_mapa != null)
                     {
                         rysowanie(OffsetX, OffsetY,

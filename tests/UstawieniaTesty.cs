@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -37,7 +38,7 @@ namespace MapViewer.Tests
         }
 
         [Fact]
-        public void Zamykanie_z_niezapisana_trasa_pyta_a_Anuluj_zostawia_program()
+        public void Zamykanie_pyta_raz_o_kazda_zmiane_a_Anuluj_zostawia_program()
         {
             Pomoc.Uruchom(() =>
             {
@@ -54,7 +55,18 @@ namespace MapViewer.Tests
                     Pomoc.Wywolaj(okno, "okno_glowne_FormClosing", okno, e);
                     Assert.True(e.Cancel);
                     Assert.True(okna.Bylo("Trasa została zmieniona."));
-                    okno.Dispose();
+                    okno.zmiana_punkty = true;
+                    okna.Akcja = f =>
+                    {
+                        Okna.Kliknij(f, "No");
+                        return true;
+                    };
+                    okno.Show();
+                    okno.Close();
+                    // Zdejmuje WM_QUIT, który Application.Exit zostawia wątkowi okien.
+                    Application.DoEvents();
+                    Assert.Equal(1, okna.Teksty.Count(t => t.Contains("Punkty użytkownika zostały zmienione.")));
+                    Assert.True(okno.IsDisposed);
                 }
             });
         }

@@ -530,6 +530,8 @@ namespace MapViewer
                         zapisz_trase();
                 }
             }
+            // Odpowiedzi już padły: Application.Exit w Form1_Closed nie pyta drugi raz.
+            zmiana_punkty = zmiana_sciezka = zmiana_trasa = false;
             if (gps_wlaczony)
                 gpsStart();
             zapisz_ustawienia();
